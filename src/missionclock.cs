@@ -1,0 +1,58 @@
+using UnityEngine;
+
+/// <summary>
+/// Countdown shown as m:ss.cc. It starts when the follow camera is enabled.
+/// </summary>
+public class missionclock : MonoBehaviour {
+	public int minutes;
+	public int seconds;
+	float f_time;
+	float origtime;
+	float curTime;
+	bool begin;
+	TextMesh tm;
+	public bool timeout;
+	public static missionclock main;
+	// Use this for initialization
+	void Start () {
+		tm = GetComponent<TextMesh>();
+		main=this;
+	}
+	/// <summary>
+	/// Clears begin, so the new time counts from the next frame once the camera is enabled.
+	/// </summary>
+	public void ResetTime(int min, int sec)
+	{
+		begin=false;
+		timeout=false;
+		minutes=min;
+		seconds=sec;
+		timeout=false;
+	}
+	// Update is called once per frame
+	void Update () {
+		if (!begin) {
+			if (Camera.main.GetComponent<cam>().enabled) {
+				begin=true;
+				origtime = Time.time;
+				f_time = 60*minutes + seconds;
+			}
+		} else if (begin) {
+			curTime=Time.time;
+			float diif = curTime - origtime;
+			if (f_time < diif) {
+				tm.text = "0:00.00";
+				timeout=true;
+				return;
+			}
+			else {	
+				// For example, 1:30 with 12.34 s gone leaves 77.66 s, so it shows 1:17.65.
+				int f_min = (int) ((0*60+ f_time-diif)/60);
+				int f_sec = (int) ((0*60+ f_time-diif)%60);
+				// Hundredths count down: 12.34 s gone gives 99 - 34 = 65.
+				int f_msec = 99-(int) (diif*100)%100;
+				tm.text = f_min + ":" + f_sec.ToString("D2") + "." + f_msec.ToString("D2");
+			}
+		}
+	}
+}

@@ -1,0 +1,428 @@
+using UnityEngine;
+
+/// <summary>
+/// Watches the vehicle the main camera follows and adds up its rotation while airborne. Tricks are
+/// named on landing or when rotation reverses. After 1.5 s on the ground, combo * cash is paid out.
+/// </summary>
+public class tricks : MonoBehaviour {
+
+	drive bus;
+	Vector3 drote;
+	Vector3 maxrote;
+	TextMesh tm;
+	int tempctr;
+	Quaternion prevRot;
+	float dtime;
+	int combo;
+	int cash;
+	bool onGround = true;
+	public TextMesh combotime;
+	public TextMesh monie;
+
+	int speedbonus;
+
+	bool didfirst;
+
+	// Use this for initialization
+	void Start () {
+		drote = new Vector3(0,0,0);
+
+		Quaternion prevRot = Quaternion.identity;
+		maxrote = new Vector3(0,0,0);
+
+		tm = GetComponent<TextMesh>();
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+		// The bus is found lazily from the camera target; nothing runs until one exists.
+		if(bus == null) {
+			Transform a = Camera.main.GetComponent<cam>().target;
+			if(a != null) {
+				bus = a.GetComponent<drive>();
+			} else {
+				return;
+			}
+		}
+		// Speed bonus is speed / 10, floored at 1. E.g. speed 35 gives 3, and speed 7 gives 0,
+		// raised to 1.
+		speedbonus = (int)bus.MySpeed/10;
+		if(speedbonus < 1) {
+			speedbonus = 1;
+		}
+		
+		if(!onGround) {
+			if(bus.IsOnGround) {
+				onGround = true;
+				// A landing only scores if the summed rotation vector exceeds 180 degrees.
+				if(drote.magnitude > 180) {
+					GetTrix();
+				}
+				maxrote = Vector3.zero;
+			} else {
+				deltaAdd();
+
+				if(combo>0) {
+					combotime.text = "x" + combo;
+				}
+
+				// If any axis has unwound more than 45 degrees from its peak, the rotation so far
+				// is scored and counting restarts, so back-and-forth rotation does not cancel out.
+				if(changedDir()) { 
+					if(GetTrix()) {
+						tm.text +="\n + REVERSAL";
+					}
+					maxrote = Vector3.zero;
+					drote = new Vector3(0,0,0);
+				}
+				// Updated every airborne frame so deltaAdd sees only one frame of rotation.
+				prevRot = bus.transform.rotation;
+			}
+		} else {
+			if(!bus.IsOnGround) {
+				onGround = false;
+				// On take-off, rotation and the ground timer start again from zero.
+				drote = new Vector3(0,0,0);
+				prevRot = bus.transform.rotation;
+				dtime = 0;
+			} else{
+				if(dtime > 1.5f) {
+					// E.g. 3 tricks with 400 cash pays 1200.
+					fare.main.AddFair(combo * cash);
+					tm.text = string.Empty;
+					combo = 0;
+					combotime.text = string.Empty;
+					monie.text = string.Empty;
+					cash = 0;
+					didfirst = false;
+				} else {
+					dtime += Time.deltaTime;
+				}
+			}
+		}
+
+
+	}
+	
+	void deltaAdd() {
+		// eulerAngles gives 0..360; values above 180 are mapped to negative so small turns stay
+		// small, e.g. 350 becomes -10.
+		Vector3 a = (bus.transform.rotation * Quaternion.Inverse(prevRot)).eulerAngles;
+	
+		if(a.x < -180) {
+			a.x = a.x + 360;
+		} else if(a.x > 180) {
+			a.x = a.x - 360;
+		}
+
+		if(a.y < -180) {
+			a.y = a.y + 360;
+		} else if(a.y > 180) {
+			a.y = a.y - 360;
+		}
+
+		if(a.z < -180) {
+			a.z = a.z + 360;
+		} else if(a.z > 180) {
+			a.z = a.z - 360;
+		}
+
+		
+		a = bus.transform.InverseTransformVector(a);
+	
+
+		drote +=a;
+
+			
+		// maxrote keeps, per axis, the signed value with the largest magnitude reached.
+		if(Mathf.Abs(drote.x) > Mathf.Abs(maxrote.x)) {
+			maxrote.x = drote.x;
+		}
+		if(Mathf.Abs(drote.y) > Mathf.Abs(maxrote.y)) {
+			maxrote.y = drote.y;
+		}
+		if(Mathf.Abs(drote.z) > Mathf.Abs(maxrote.z)) {
+			maxrote.z = drote.z;
+		}
+
+	}
+
+	bool changedDir() {
+
+		float xx = Mathf.Abs(maxrote.x) - Mathf.Abs(drote.x);
+		float yy = Mathf.Abs(maxrote.y) - Mathf.Abs(drote.y);
+		float zz = Mathf.Abs(maxrote.z) - Mathf.Abs(drote.z);
+
+
+		if(xx > 45 || yy > 45 || zz > 45) {
+			return true;
+		}
+		return false;
+	}
+
+	bool GetTrix() {
+
+	
+
+		// Half-turn count with 20 degrees of leeway: 340 gives (340+20)/180 = 2, while 159 gives
+		// 0.
+		float xf = (Mathf.Abs(drote.x) + 20) / 180;
+		float yf = (Mathf.Abs(drote.y) + 20) / 180;
+		float zf = (Mathf.Abs(drote.z) + 20) / 180;
+
+		int x = (int)xf;
+		int y = (int)yf;
+		int z = (int)zf;
+
+		// Counts before specialz consumes them, so a special-only jump still counts toward the
+		// combo.
+		int X = x;
+		int Y = y;
+		int Z = z;
+
+		tm.text += specialz(ref x, ref y, ref z);
+
+		if(z >= 1) {
+			tm.text += zTrix(z);
+			// Pay grows with the square of the turns: roll 5, spin 15, front flip 10, back flip
+			// 20, times the speed bonus. E.g. 2 back half-turns at bonus 3 give 240.
+			cash += z * z * 5 * speedbonus;
+		}
+		if(y >= 1) {
+			tm.text +=yTrix(y);
+			cash += y * y * 15 * speedbonus;
+		}
+		if(x >= 1) {
+			// The sign of the pitch decides front or back flip.
+			if(drote.x > 0) {
+				tm.text += xFTrix(x);
+				cash += x * x * 10 * speedbonus;
+			} else {
+				tm.text += xBTrix(x);
+				cash += x * x * 20 * speedbonus;
+			}
+		}
+
+		if(Z >= 1 || Y >= 1 || X >= 1) {
+			combo++;
+			monie.text = string.Format("${0:n0}", (combo * cash));
+			return true;
+		}
+
+		return false;
+	}
+
+	#region ROLL
+
+	/// <summary>
+	/// Turns 1 and 2 have fixed names; 3-4, 5-6 and so on share a name; past the table, e.g. 17
+	/// turns, the name is the degrees, "3060 DRILLER".
+	/// </summary>
+	string zTrix(int turns) {
+		string stri ="\n + ";
+
+		// The first name in a combo gets no leading line break.
+		if(!didfirst) {
+			stri = string.Empty;
+		}
+
+		didfirst = true;
+
+		switch(turns) {
+		case 1:
+			return stri + "ROLL OVER";
+		case 2:
+			return stri + "BARREL ROLL";
+		default:
+			switch((turns-1) / 2) {
+			case 1:
+				return stri + "VINTAGE ROLL";
+			case 2:
+				return stri + "CLASSIC ROLL";
+			case 3:
+				return stri + "MOM'S COOKIN";
+			case 4:
+				return stri + "FUNKY CHICKEN";
+			case 5:
+				return stri + "THE GUBBY";
+			case 6:
+				return stri + "THE MAJDOON";
+			case 7:
+				return stri + "SWIMMER";
+			default:
+				return stri + (turns * 180) + " DRILLER";
+			}
+			break;
+		}
+	}
+
+	#endregion
+
+	#region SPIN
+	
+	string yTrix(int turns) {
+		string stri ="\n + ";
+		
+		if(!didfirst) {
+			stri = string.Empty;
+		}
+		
+		didfirst = true;
+		
+		switch(turns) {
+		case 1:
+			return stri + "TURN AROUND";
+		case 2:
+			return stri + "SPIN";
+		default:
+			switch((turns-1) / 2) {
+			case 1:
+				return stri + "LAZY SUZAN";
+			case 2:
+				return stri + "CENTRIFUGE";
+			case 3:
+				return stri + "LIKE A RECORD";
+			case 4:
+				return stri + "HELI COPS";
+			default:
+				return stri + (turns * 180) + " SPINALOOZA";
+			}
+			break;
+		}
+	}
+	
+	#endregion
+
+	#region FLIP
+	
+	string xFTrix(int turns) {
+		string stri ="\n + ";
+		
+		if(!didfirst) {
+			stri = string.Empty;
+		}
+		
+		didfirst = true;
+		
+		switch(turns) {
+		case 1:
+			return stri + "FRONT FLIP";
+		case 2:
+			return stri + "KREMLIN KICK";
+		default:
+			switch((turns-1) / 2) {
+			case 1:
+				return stri + "HOOVER'S JUMP";
+			case 2:
+				return stri + "THANK YOU";
+			case 3:
+				return stri + "OCTODANG";
+			case 4:
+				return stri + "DOG TOWN SKIDOO";
+			default:
+				return stri + "FRONT ME " + (turns * 180);
+			}
+			break;
+		}
+	}
+	
+	#endregion
+	
+	#region BACK
+	
+	string xBTrix(int turns) {
+		string stri ="\n + ";
+		
+		if(!didfirst) {
+			stri = string.Empty;
+		}
+		
+		didfirst = true;
+		
+		switch(turns) {
+		case 1:
+			return stri + "BACK FLIP";
+		case 2:
+			return stri + "KRANE KICK";
+		default:
+			switch((turns-1) / 2) {
+			case 1:
+				return stri + "DOUBLE BUSSER";
+			case 2:
+				return stri + "THE MURICA";
+			case 3:
+				return stri + "THE DUMPY";
+			case 4:
+				return stri + "CURRY T FLIP";
+			default:
+				return stri + "BACK UP " + (turns * 180);
+			}
+			break;
+		}
+	}
+	
+	#endregion
+
+	#region SPECIAL COMBINATION
+	/// <summary>
+	/// Equal spin and roll with no flip is a SHAM, capped at 6 turns, and uses up those turns.
+	/// Equal turns on all three axes is ZONKERS and uses up all of them. E.g. a 2-turn SHAM at
+	/// bonus 1 pays 600.
+	/// </summary>
+	string specialz(ref int x, ref int y, ref int z) {
+
+		string stri = "\n + ";
+		
+		if(!didfirst) {
+			stri = string.Empty;
+		}
+
+		if(((y == z && x == 0)) && z >= 1) {
+			monie.text = string.Format("${0:n0}", (combo * cash));
+
+			int gum = z;
+
+			if(gum > 6) {
+				gum = 6;
+			}
+			cash += speedbonus * 150 * gum * gum;
+			didfirst = true;
+			combo++;
+			// With more than 6 turns, the leftover spin and roll are named by yTrix and zTrix.
+			y -= gum;
+			z -= gum;
+
+			if(gum == 1) {
+				return stri + "HALF SHAM";
+			} else if(gum == 2) {
+				return stri + "PASTRAMI SHAM";
+			} else if(gum == 3) {
+				return stri + "SPAGHETTI SHAM";
+			} else if(gum == 4) {
+				return stri + "STROMBOLI SHAM";
+			} else if(gum == 5) {
+				return stri + "CONFETTI SHAM";
+			} else if(gum == 6) {
+				return stri + "SHAM JAM";
+			}
+		} else if((x == y && y == z) && x >= 1) {
+			monie.text = string.Format("${0:n0}", (combo * cash));
+			didfirst = true;
+			string tempw = string.Empty;
+			if(x > 1) {
+				tempw = " x " + x;
+			}
+			cash += speedbonus * x * x * 250;
+			x -= y;
+			y -= z;
+			z -= z;
+
+			return stri + "ZONKERS" + tempw;
+		}
+
+		return string.Empty;
+	}
+
+	#endregion
+}
