@@ -1,0 +1,41 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Starts each test on an empty engine, in a temporary folder, and checks it ran clean.</summary>
+public abstract class Scene : IDisposable
+{
+	readonly string dir = Directory.CreateTempSubdirectory("bus").FullName;
+
+	protected Scene()
+	{
+		Host.Clear();
+		XInputDotNetPure.GamePad.Clear();
+		Environment.CurrentDirectory = dir;
+	}
+
+	public void Dispose()
+	{
+		int exceptions = Host.Exceptions;
+		string log = string.Join("\n", Host.Log);
+		Host.Clear();
+		Assert.True(exceptions == 0, log);
+	}
+
+	protected static GameObject Make(string name, GameObject parent = null, bool active = true) { return Program.Make(name, parent, active); }
+
+	/// <summary>Holds a button or key for one frame, then lets it go for another unless a level loaded.</summary>
+	protected static void Press(string button) { Press(() => Host.Hold(button), () => Host.Release(button)); }
+	protected static void Press(KeyCode key) { Press(() => Host.Hold(key), () => Host.Release(key)); }
+	static void Press(Action hold, Action release)
+	{
+		string level = Application.loadedLevelName;
+		hold();
+		Host.Frame();
+		release();
+		if (Application.loadedLevelName == level) Host.Frame();
+	}
+}
