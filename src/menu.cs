@@ -14,7 +14,7 @@ public class menu : MonoBehaviour {
 	/// Camera spot used once the menu list is showing, both on return and after the intro.
 	/// </summary>
 	Vector3 campos = new Vector3(3.69f,0.04f,0.4f);
-	string[] options1 = new string[] { "FREE PLAY", "STORY MODE"};
+	string[] options1 = new string[] { "FREE PLAY", "STORY MODE", "MULTIPLAYER"};
 	string[] options2 = new string[] { "Deathmatch", "Deathmatch", "Tricks", "Tricks"};
 	string[] options2desc = new string[] { "All the same bus", "Different buses",
 		"All the same bus", "Different buses"};
