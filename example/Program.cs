@@ -23,8 +23,8 @@ public static class Program
 		return tm;
 	}
 
-	/// <summary>The title scene: main camera, bussounds, the omni bus and the menu.</summary>
-	public static menu LayoutTitle()
+	/// <summary>The main camera and the bussounds object, which every scene holds.</summary>
+	public static GameObject[] Common()
 	{
 		GameObject camera = Make("Main Camera");
 		camera.tag = "MainCamera";
@@ -32,6 +32,13 @@ public static class Program
 		GameObject sounds = Make("bussounds");
 		sounds.AddComponent<AudioSource>();
 		sounds.AddComponent<bussounds>();
+		return new[] { camera, sounds };
+	}
+
+	/// <summary>The title scene: main camera, bussounds, the omni bus and the menu.</summary>
+	public static menu LayoutTitle()
+	{
+		GameObject[] common = Common();
 		GameObject omni = Make("omni");
 		omni.AddComponent<Rigidbody>();
 		omni.AddComponent<AudioSource>();
@@ -49,7 +56,7 @@ public static class Program
 		m.mrbus = Make("mrbus", go, false);
 		m.sirbus = Make("sirbus", go, false);
 		m.ultra = Make("ultra", go, false);
-		foreach (GameObject root in new[] { camera, sounds, omni, go }) root.SetActive(true);
+		foreach (GameObject root in new[] { common[0], common[1], omni, go }) root.SetActive(true);
 		return m;
 	}
 

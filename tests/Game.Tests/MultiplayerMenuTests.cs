@@ -40,12 +40,7 @@ public class MultiplayerMenuTests : Scene
 		multimenu.SingleBus = singleBus;
 		multimenu.GameType = gameType;
 		multiselector.globalChange = 0;
-		GameObject camera = Make("Main Camera");
-		camera.tag = "MainCamera";
-		camera.AddComponent<Camera>();
-		GameObject sounds = Make("bussounds");
-		sounds.AddComponent<AudioSource>();
-		sounds.AddComponent<bussounds>();
+		GameObject[] common = Program.Common();
 		GameObject root = Make("multimenu");
 		multimenu mm = root.AddComponent<multimenu>();
 		for (int i = 0; i < 4; i++)
@@ -61,9 +56,7 @@ public class MultiplayerMenuTests : Scene
 			pickers[i].busname = Program.Text("busname", pick, "Mr. Bus");
 			pickers[i].tm = Program.Text("tm", pick);
 		}
-		camera.SetActive(true);
-		sounds.SetActive(true);
-		root.SetActive(true);
+		Activate(common[0], common[1], root);
 		Host.LevelLoaded = level => loaded = level;
 		Host.Frame();
 	}

@@ -27,6 +27,8 @@ public abstract class Scene : IDisposable
 
 	protected static GameObject Make(string name, GameObject parent = null, bool active = true) { return Program.Make(name, parent, active); }
 
+	protected static void Activate(params GameObject[] roots) { foreach (GameObject go in roots) go.SetActive(true); }
+
 	/// <summary>Holds a button or key for one frame, then lets it go for another unless a level loaded.</summary>
 	protected static void Press(string button) { Press(() => Host.Hold(button), () => Host.Release(button)); }
 	protected static void Press(KeyCode key) { Press(() => Host.Hold(key), () => Host.Release(key)); }
