@@ -67,6 +67,12 @@ public class mdrive1 : MonoBehaviour {
         initRot = transform.rotation;
     }
 
+    void Update() {
+        if (cSystem.isResetPressed) {
+            ResetPos();
+        }
+    }
+
     void FixedUpdate() {
         float speed = rigidbody.velocity.magnitude;
         System.Collections.ArrayList ar = new System.Collections.ArrayList(GetComponentsInChildren<WheelCollider>());

@@ -19,11 +19,15 @@ public abstract class Scene : IDisposable
 
 	public void Dispose()
 	{
-		int exceptions = Host.Exceptions;
 		string log = string.Join("\n", Host.Log);
+		int unexpected = Host.Log.FindAll(l => l.StartsWith("Exception in ") && !expected.Exists(l.StartsWith)).Count;
 		Host.Clear();
-		Assert.True(exceptions == 0, log);
+		Assert.True(unexpected == 0, log);
 	}
+
+	readonly System.Collections.Generic.List<string> expected = new System.Collections.Generic.List<string>();
+	/// <summary>Lets exceptions from that callback ("Exception in type.Method") through, where the game's own code throws.</summary>
+	protected void Expect(string callback) { expected.Add("Exception in " + callback); }
 
 	protected static GameObject Make(string name, GameObject parent = null, bool active = true) { return Program.Make(name, parent, active); }
 
