@@ -75,7 +75,7 @@ public class DeathmatchTests : MultiplayerLevel
 	{
 		Deathmatch(0, 1, 0);
 		Transform one = Bus(1), three = Bus(3);
-		foreach (WheelCollider w in one.GetComponentsInChildren<WheelCollider>()) w.isGrounded = true;
+		Ground(one, true);
 		Host.SetAxis("HorizontalK1", 1);
 		GamePad.Set(PlayerIndex.One, x: -1, y: 0.5f);
 		Host.Frames(2);

@@ -33,6 +33,17 @@ public abstract class Scene : IDisposable
 
 	protected static void Activate(params GameObject[] roots) { foreach (GameObject go in roots) go.SetActive(true); }
 
+	/// <summary>Turns t about its own axes by the given degrees each frame, for that many frames.</summary>
+	protected static void Turn(Transform t, Vector3 perFrame, int frames)
+	{
+		for (int i = 0; i < frames; i++) { t.Rotate(perFrame); Host.Frame(); }
+	}
+
+	protected static void Ground(Transform bus, bool grounded)
+	{
+		foreach (WheelCollider w in bus.GetComponentsInChildren<WheelCollider>()) w.isGrounded = grounded;
+	}
+
 	/// <summary>Holds a button or key for one frame, then lets it go for another unless a level loaded.</summary>
 	protected static void Press(string button) { Press(() => Host.Hold(button), () => Host.Release(button)); }
 	protected static void Press(KeyCode key) { Press(() => Host.Hold(key), () => Host.Release(key)); }
