@@ -16,7 +16,9 @@ public class FreePlayTests : Scene
 		b.AddComponent<Rigidbody>();
 		b.AddComponent<AudioSource>();
 		b.AddComponent<BoxCollider>();
-		b.AddComponent<drive>().AheadCollider = Make("AheadCollider", b);
+		drive d = b.AddComponent<drive>();
+		d.AheadCollider = Make("AheadCollider", b);
+		d.speed = 1;
 		for (int i = 0; i < 4; i++)
 		{
 			Make("wheel", b).AddComponent<WheelCollider>().tag = i < 2 ? "turnWheel" : "Untagged";
@@ -114,5 +116,115 @@ public class FreePlayTests : Scene
 		Vector3 offset = follow.transform.position - buses[2].transform.position;
 		// The camera follows in FixedUpdate, before the step moves the bus on by 1.
 		Assert.Equal(new Vector3(0, 4, -23), offset);
+	}
+
+	drive Driving(int bus = 0)
+	{
+		TestBed(bus);
+		return buses[bus].GetComponent<drive>();
+	}
+
+	[Fact]
+	public void DrivingOnTheGroundAndInTheAir()
+	{
+		drive d = Driving();
+		Rigidbody r = d.rigidbody;
+		Assert.Equal(50f, r.velocity.z, 1);
+		Ground(d.transform, true);
+		Host.SetAxis("Horizontal", 1);
+		Host.Frames(10);
+		Assert.Equal("busGROUND", d.name);
+		WheelCollider[] wheels = d.GetComponentsInChildren<WheelCollider>();
+		Assert.Equal(20f, wheels[0].steerAngle);
+		Assert.Equal(0f, wheels[3].steerAngle);
+		// The step that starts under the limit still adds 2.
+		Assert.InRange(r.velocity.magnitude, 50f, 52.2f);
+		Assert.Equal((d.MySpeed - 50) / 200 + 1, d.audio.pitch, 4);
+		d.SoftTurn = true;
+		Host.SetAxis("Horizontal", 0);
+		Host.Frame();
+		Assert.Equal(18f, wheels[0].steerAngle, 3);
+		Host.Frame();
+		Assert.Equal(0f, wheels[0].steerAngle);
+
+		d.boostMotor = 1;
+		Host.Frame();
+		Assert.Equal(0.95f, d.boostMotor, 3);
+		Ground(d.transform, false);
+		Host.SetAxis("Vertical", 1);
+		Host.Frame();
+		Assert.Equal("busAIR", d.name);
+		Assert.Equal(0.8f, d.audio.pitch);
+		Assert.Equal(0.95f, d.boostMotor, 3);
+		Assert.True(Vector3.Dot(r.angularVelocity, follow.transform.right) > 0);
+		Ground(d.transform, true);
+		Host.Frame();
+		Assert.Equal(0f, d.boostMotor);
+
+		r.velocity = Vector3.forward * 80;
+		Host.Frame();
+		Assert.True(r.velocity.magnitude < 51);
+		GameObject loose = Make("crate", null);
+		loose.AddComponent<Rigidbody>();
+		d.gameObject.SendMessage("OnCollisionEnter", new Collision(loose));
+		d.gameObject.SendMessage("OnCollisionEnter", new Collision(loose));
+		Assert.Equal(5, fare.main.Amount);
+		Assert.NotNull(loose.GetComponent<PlayerObj>());
+		Host.Hold("Fire2");
+		Host.Frame();
+		Assert.Equal("", loaded);
+	}
+
+	[Fact]
+	public void TheCameraAndTheSpeedometers()
+	{
+		drive d = Driving();
+		d.boostMotor = 100;
+		Host.Frames(20);
+		Assert.Equal(60 + 10f, follow.camera.fieldOfView, 1);
+		Host.Frames(20);
+		Assert.Equal(80f, follow.camera.fieldOfView);
+		follow.setCamImmediate(10, 5);
+		Assert.Equal(d.transform.position + new Vector3(0, 10, -5), follow.transform.position);
+		follow.setCam(20, 5);
+		Assert.Equal(10 + 10 * 0.02f / 1.5f, follow.fup, 4);
+		follow.restricted = true;
+		follow.zMax = 0;
+		Vector3 stopped = follow.transform.position;
+		Host.Frame();
+		Assert.Equal(stopped, follow.transform.position);
+		Ground(d.transform, true);
+		Host.Frames(2);
+		Assert.NotEqual(stopped, follow.transform.position);
+
+		Assert.Equal(-135 + 2.45f * mph.smoothspeed, speedometer.guir.angle, 3);
+		GameObject needle = Make("mph2");
+		mph2 m2 = needle.AddComponent<mph2>();
+		m2.t = needle.AddComponent<UnityEngine.UI.Text>();
+		m2.guir = needle;
+		Activate(needle);
+		d.enabled = false;
+		d.rigidbody.isKinematic = true;
+		d.rigidbody.velocity = Vector3.forward * 200;
+		Host.Frames(41);
+		Assert.Equal("200", m2.t.text);
+		Assert.Equal(115f, mph2.smoothspeed);
+		Host.Frames(40);
+		Assert.Equal(115f, mph.smoothspeed);
+		Assert.Equal(-135 + 2.45f * 115, speedometer.guir.angle, 3);
+
+		heightmeter height = Make("height").AddComponent<heightmeter>();
+		height.gameObject.AddComponent<TextMesh>();
+		height.bus = d.transform;
+		Activate(height.gameObject);
+		Host.Frame();
+		Assert.Equal("", height.GetComponent<TextMesh>().text);
+		d.transform.position = Vector3.up * 20;
+		Host.Frame();
+		Assert.Equal("44 ft", height.GetComponent<TextMesh>().text);
+
+		Host.Hold(KeyCode.Escape);
+		Host.Frame();
+		Assert.Equal("endscreen", loaded);
 	}
 }

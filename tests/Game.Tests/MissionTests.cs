@@ -47,18 +47,6 @@ public class MissionTests : Scene
 		Host.Frame();
 	}
 
-	/// <summary>A new object with the script, set up as the inspector would, then activated.</summary>
-	static T Script<T>(Action<T> setup = null) where T : Component
-	{
-		GameObject go = Make(typeof(T).Name);
-		T c = go.AddComponent<T>();
-		if (setup != null) setup(c);
-		Activate(go);
-		return c;
-	}
-
-	static void Touch(Component c, Collider other) { c.gameObject.SendMessage("OnTriggerEnter", other); }
-
 	int Count(string sound) { return Host.Played.FindAll(p => p == sound).Count; }
 
 	void Finish() { for (int i = 0; i < 1000 && (win.enabled || lose.enabled && !afterLose.activeSelf); i++) Host.Frame(); }

@@ -33,6 +33,18 @@ public abstract class Scene : IDisposable
 
 	protected static void Activate(params GameObject[] roots) { foreach (GameObject go in roots) go.SetActive(true); }
 
+	/// <summary>A new object with the script, set up as the inspector would, then activated.</summary>
+	protected static T Script<T>(Action<T> setup = null) where T : Component
+	{
+		GameObject go = Make(typeof(T).Name);
+		T c = go.AddComponent<T>();
+		if (setup != null) setup(c);
+		Activate(go);
+		return c;
+	}
+
+	protected static void Touch(Component c, Collider other) { c.gameObject.SendMessage("OnTriggerEnter", other); }
+
 	/// <summary>Turns t about its own axes by the given degrees each frame, for that many frames.</summary>
 	protected static void Turn(Transform t, Vector3 perFrame, int frames)
 	{
