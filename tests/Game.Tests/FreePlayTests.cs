@@ -227,4 +227,77 @@ public class FreePlayTests : Scene
 		Host.Frame();
 		Assert.Equal("endscreen", loaded);
 	}
+
+	static void Stay(Component zone, Component other) { zone.gameObject.SendMessage("OnTriggerStay", other.GetComponent<Collider>()); }
+
+	[Fact]
+	public void ZonesAndProps()
+	{
+		drive d = Driving();
+		Rigidbody r = d.rigidbody;
+		Stay(Script<speedup>(), d);
+		Assert.Equal(0.15f, d.boostMotor, 4);
+		Vector3 v = r.velocity;
+		gravchange grav = Script<gravchange>();
+		Stay(grav, d);
+		Assert.Equal(v + new Vector3(0, 20, 10), r.velocity);
+		Assert.True(d.SoftTurn);
+		Assert.True(follow.fup < 4);
+		Host.Frames(5);
+		Assert.Equal(4f, follow.fup);
+		Assert.Equal(12f, follow.fback);
+
+		r.isKinematic = true;
+		r.velocity = Vector3.zero;
+		simplebumper bumper = Script<simplebumper>(b => { b.slammer = Make("slammer", b.gameObject); b.power = 100; });
+		bumper.slammer.transform.localPosition = Vector3.up * 0.2f;
+		bumper.transform.position = d.transform.position + Vector3.left;
+		Touch(bumper, d.collider);
+		Assert.Equal(new Vector3(2, 0, 0), r.velocity);
+		Assert.StartsWith("pinball", Host.Played[Host.Played.Count - 1]);
+		Host.Frame();
+		Assert.True(bumper.slammer.transform.localPosition.y <= 0);
+		Host.Frames(3);
+		Assert.True(bumper.slammer.transform.localPosition.y >= 0.2f);
+		Touch(Script<simpletrampoline>(t => t.power = 100), d.collider);
+		Assert.Equal(new Vector3(2, 2, 0), r.velocity);
+
+		WheelCollider[] wheels = d.GetComponentsInChildren<WheelCollider>();
+		wheels[1].isGrounded = true;
+		wheels[0].gameObject.AddComponent<WheelStablizer>().Opposite = wheels[1];
+		Host.Frame();
+		Assert.Equal(-598f, r.velocity.y);
+
+		Rigidbody prop = Script<Rigidbody>(p => p.gameObject.AddComponent<centerofmass>().com = Vector3.down);
+		prop.gameObject.AddComponent<starttorque>().vel = Vector3.up;
+		prop.gameObject.AddComponent<simplerot>();
+		movingObstacle mover = prop.gameObject.AddComponent<movingObstacle>();
+		mover.direction = Vector3.right;
+		mover.speed = 50;
+		mover.amount = 1;
+		Host.Frames(2);
+		Assert.Equal(Vector3.down, prop.centerOfMass);
+		Assert.Equal(1 + 2 * 60000f, prop.angularVelocity.y);
+		Host.Frames(5);
+		Assert.Equal(-2f, prop.transform.position.x);
+
+		Transform swing = Script<monkeytime>().transform, spin = Script<spinner>(p => p.speed = 90).transform;
+		Transform bob = Script<arrow>(a => a.v = 2).transform;
+		Transform ahead = Make("ahead", null).transform, behind = Make("behind", null).transform;
+		ahead.Rotate(0, 30, 0);
+		Transform joint = Script<accordion>(a => { a.ahead = ahead; a.behind = behind; a.n = 1; }).transform;
+		Host.Frames(50);
+		Assert.Equal(Mathf.Sin(1) * 90, swing.rotation.eulerAngles.x, 1);
+		Assert.Equal(90f, spin.rotation.eulerAngles.y, 1);
+		Assert.Equal(2 * Mathf.Sin(1), bob.position.y, 2);
+		Assert.Equal(355f, joint.rotation.eulerAngles.y, 1);
+
+		GameObject heavy = Bus("counterweight");
+		heavy.GetComponent<drive>().counterweight = true;
+		Activate(heavy);
+		Ground(heavy.transform, true);
+		Host.SetAxis("Horizontal", 1);
+		Host.Frames(2);
+		Assert.Equal(15f, heavy.transform.GetComponentsInChildren<WheelCollider>()[0].steerAngle);
+	}
 }
