@@ -221,7 +221,7 @@ namespace UnityEngine
 			foreach (Component c in all)
 			{
 				MonoBehaviour m = c as MonoBehaviour;
-				if (m == null || !m.awoken) continue;
+				if ((object)m == null || !m.awoken) continue;
 				if (m.enabled && wasLive.Contains(m)) Call(m, "OnDisable");
 				Call(m, "OnDestroy");
 			}
