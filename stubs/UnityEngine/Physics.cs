@@ -17,7 +17,12 @@ namespace UnityEngine
 
 		public void AddForce(Vector3 f) { velocity += f / mass * Time.fixedDeltaTime; }
 		public void AddRelativeForce(Vector3 f) { AddForce(transform.rotation * f); }
-		public void AddForceAtPosition(Vector3 f, Vector3 position) { AddForce(f); }
+		/// <summary>The force, and its torque about the centre of mass (no inertia tensor: torque / mass).</summary>
+		public void AddForceAtPosition(Vector3 f, Vector3 position)
+		{
+			AddForce(f);
+			AddTorque(Vector3.Cross(position - transform.TransformPoint(centerOfMass), f));
+		}
 		public void AddTorque(Vector3 t) { angularVelocity += t / mass * Time.fixedDeltaTime; }
 
 		internal void Step(float dt)
