@@ -55,7 +55,7 @@ namespace UnityEngine
 		/// <summary>Excludes max.</summary>
 		public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
 		/// <summary>Includes max.</summary>
-		public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
+		public static float Range(float min, float max) { return min + rng.Next(0, 1000001) / 1000000f * (max - min); }
 	}
 
 	public static class Resources

@@ -77,13 +77,15 @@ public class DeathmatchTests : MultiplayerLevel
 		Transform one = Bus(1), three = Bus(3);
 		Ground(one, true);
 		Host.SetAxis("HorizontalK1", 1);
+		Host.SetAxis("VerticalK2", -1);
 		GamePad.Set(PlayerIndex.One, x: -1, y: 0.5f);
 		Host.Frames(2);
 		Assert.Equal(20f, one.GetComponentsInChildren<WheelCollider>()[0].steerAngle);
 		Assert.Equal("busGROUND", one.name);
 		Assert.Equal("busAIR", three.name);
 		Assert.NotEqual(Vector3.zero, three.rigidbody.angularVelocity);
-		Assert.Equal(0f, Bus(2).rigidbody.angularVelocity.magnitude);
+		Assert.Equal(-1f, cams[1].GetComponent<controllerSystem>().VertInput);
+		Assert.Equal(0f, cams[1].GetComponent<controllerSystem>().HorizInput);
 
 		three.GetComponent<mdrive1>().Rumble(0.5f);
 		Host.Frame();

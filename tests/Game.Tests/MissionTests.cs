@@ -128,13 +128,19 @@ public class MissionTests : Scene
 		beepgui beeps = Script<beepgui>(g => g.gameObject.AddComponent<TextMesh>());
 		beeps.beeps = 99;
 		Script<zerotimewin>(z => { z.wui = win; z.bgui = beeps; });
-		Host.Frames(60);
+		Host.Frames(10);
+		Assert.Matches(@"^0:00\.\d\d$", clock.GetComponent<TextMesh>().text);
+		Host.Frames(50);
 		Assert.True(clock.timeout);
 		Assert.Equal("0:00.00", clock.GetComponent<TextMesh>().text);
 		Assert.False(win.enabled);
 		beeps.beeps = 100;
 		Host.Frame();
 		Assert.True(win.enabled);
+		clock.ResetTime(1, 5);
+		Host.Frames(2);
+		Assert.False(clock.timeout);
+		Assert.StartsWith("1:04.", clock.GetComponent<TextMesh>().text);
 
 		win.enabled = false;
 		Rigidbody head = Make("head").AddComponent<Rigidbody>();
