@@ -54,6 +54,9 @@ public class DeathmatchTests : MultiplayerLevel
 		Assert.Equal(bus.position + Vector3.up * 10, tags[0].transform.position);
 		Assert.Equal(new Vector3(1, 0.3f, 0), map.arrows[0].transform.localPosition);
 		Assert.True(map.arrows[1].activeSelf && !map.arrows[2].activeSelf);
+		bus.rotation = Quaternion.Euler(0, 90, 0);
+		Host.Frame();
+		Assert.Equal(270f, map.arrows[0].transform.localRotation.eulerAngles.z, 1);
 		Assert.Null(Bus(3));
 		Assert.False(cams[2].GetComponent<controllerSystem>().enabled);
 		Assert.Equal(new Rect(0, 0.5f, 1, 0.5f), cams[0].rect);

@@ -42,7 +42,7 @@ public class FreePlayTests : Scene
 	}
 
 	/// <summary>TestBed1: the three buses inactive, BusSetup and the follow camera on the main camera, the speedometer and the HUD.</summary>
-	void TestBed(int forceBus = -1)
+	void TestBed(int forceBus = -1, GameObject specialCam = null)
 	{
 		GameObject[] common = Program.Common();
 		for (int i = 0; i < 3; i++) buses[i] = Bus("bus" + i);
@@ -54,6 +54,7 @@ public class FreePlayTests : Scene
 		setup.ultrabus = buses[2];
 		setup.ultrabusback = Make("back");
 		setup.ForceBus = forceBus;
+		setup.specialCam = specialCam;
 		hud = setup.gui = Make("hud");
 		speedometer = setup.speedometer = Make("speedometer", hud).AddComponent<mph>();
 		speedometer.guir = speedometer.gameObject.AddComponent<GUIRotatable>();
@@ -93,6 +94,7 @@ public class FreePlayTests : Scene
 		Assert.Null(loaded);
 		Assert.Same(s, BusSelection.main);
 		Assert.True(buses[1].activeSelf && !buses[0].activeSelf);
+		Assert.Equal(3f, follow.fup);
 		Host.Release("Jump");
 
 		BusSelection later = BusSelect();
@@ -116,6 +118,12 @@ public class FreePlayTests : Scene
 		Vector3 offset = follow.transform.position - buses[2].transform.position;
 		// The camera follows in FixedUpdate, before the step moves the bus on by 1.
 		Assert.Equal(new Vector3(0, 4, -23), offset);
+
+		Host.Clear();
+		GameObject special = Make("special camera", null);
+		TestBed(0, special);
+		Assert.True(special.activeSelf && hud.activeSelf);
+		Assert.False(follow.enabled);
 	}
 
 	drive Driving(int bus = 0)

@@ -105,6 +105,12 @@ public class TricksLevelTests : MultiplayerLevel
 	{
 		Assert.Equal("", Trick(false, new Vector3(0, 205, 0)));
 		Assert.Equal("TURN AROUND\n + REVERSAL\n", Trick(false, new Vector3(0, 206, 0)));
+		for (int i = 0; i < 2; i++)
+		{
+			Turn(Bus(1), new Vector3(0, i == 0 ? -20.6f : 20.6f, 0), 10);
+			Turn(Bus(1), new Vector3(0, i == 0 ? 46 : -46, 0), 1);
+		}
+		Assert.Equal(5, Text(1).Split('\n').Length - 1);
 		Assert.Equal("FRONT FLIP\n", Trick(true, new Vector3(200, 0, 0)));
 		Assert.Equal("BACK FLIP\n", Trick(true, new Vector3(-200, 0, 0)));
 		Assert.Equal("S-HALF SHAM\n", Trick(true, new Vector3(0, 200, 0), new Vector3(0, 0, 200)));

@@ -145,7 +145,12 @@ public class WorldTests : Scene
 		bus.transform.position = Vector3.up * 3000;
 		beepthrower thrower = Script<beepthrower>(t => { t.car = thrown; t.bus = bus; t.transform.position = Vector3.up * 3300; });
 		Host.Frames(26);
-		Assert.Equal(3250f, GameObject.FindGameObjectWithTag("thrown").transform.position.y);
+		GameObject first = GameObject.FindGameObjectWithTag("thrown");
+		Assert.Equal(3250f, first.transform.position.y);
+		Host.Frames(1975);
+		Assert.True(first != null);
+		Host.Frames(30);
+		Assert.True(first == null);
 	}
 
 	[Fact]
