@@ -3,7 +3,6 @@ using Xunit;
 
 public class FreePlayTests : Scene
 {
-	string loaded;
 	GameObject[] buses = new GameObject[3];
 	cam follow;
 	GameObject hud;
@@ -36,7 +35,7 @@ public class FreePlayTests : Scene
 		s.UltraBus = Make("ultra", s.gameObject, false);
 		s.busname = Program.Text("name", s.gameObject, "Mr. Bus");
 		Activate(common[0], common[1], s.gameObject);
-		Host.LevelLoaded = level => loaded = level;
+		RecordLoads();
 		Host.Frame();
 		return s;
 	}
@@ -62,7 +61,7 @@ public class FreePlayTests : Scene
 		money.AddComponent<TextMesh>();
 		money.AddComponent<fare>();
 		Activate(common[0], common[1], money);
-		Host.LevelLoaded = level => loaded = level;
+		RecordLoads();
 		Host.Frame();
 	}
 

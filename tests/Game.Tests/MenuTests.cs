@@ -3,16 +3,6 @@ using Xunit;
 
 public class MenuTests : Scene
 {
-	string loaded;
-
-	menu Title()
-	{
-		menu m = Program.LayoutTitle();
-		Host.LevelLoaded = level => loaded = level;
-		Press("Jump");
-		return m;
-	}
-
 	[Fact]
 	public void TitleMenuPicksFreePlayAndStoryMode()
 	{

@@ -4,14 +4,11 @@ using Xunit;
 
 public class MultiplayerMenuTests : Scene
 {
-	string loaded;
 
 	[Fact]
 	public void TitleMultiplayerListPicksTheMode()
 	{
-		menu m = Program.LayoutTitle();
-		Host.LevelLoaded = level => loaded = level;
-		Press("Jump");
+		menu m = Title();
 		Press(KeyCode.DownArrow);
 		Assert.Equal("MULTIPLAYER", Program.Shown(m));
 		Press("Jump");
@@ -57,7 +54,7 @@ public class MultiplayerMenuTests : Scene
 			pickers[i].tm = Program.Text("tm", pick);
 		}
 		Activate(common[0], common[1], root);
-		Host.LevelLoaded = level => loaded = level;
+		RecordLoads();
 		Host.Frame();
 	}
 

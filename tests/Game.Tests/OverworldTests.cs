@@ -6,7 +6,6 @@ public class OverworldTests : Scene
 {
 	buspicker picker;
 	selector a, b, locked, closed;
-	string loaded;
 	WorldLock worldLock;
 
 	public OverworldTests() { buspicker.savedCurrent = ""; }
@@ -62,7 +61,7 @@ public class OverworldTests : Scene
 		owFadeout fade = Make("fade", level).AddComponent<owFadeout>();
 		fade.fBlock = Make("block", level, false);
 		Activate(common[0], common[1], level);
-		Host.LevelLoaded = l => loaded = l;
+		RecordLoads();
 		Host.Frame();
 	}
 

@@ -29,6 +29,19 @@ public abstract class Scene : IDisposable
 	/// <summary>Lets exceptions from that callback ("Exception in type.Method") through, where the game's own code throws.</summary>
 	protected void Expect(string callback) { expected.Add("Exception in " + callback); }
 
+	/// <summary>The last level loaded, once RecordLoads has been called on the laid-out scene.</summary>
+	protected string loaded;
+	protected void RecordLoads() { Host.LevelLoaded = level => loaded = level; }
+
+	/// <summary>The title screen as the example lays it out, past its intro drop to the main list.</summary>
+	protected menu Title()
+	{
+		menu m = Program.LayoutTitle();
+		RecordLoads();
+		Press("Jump");
+		return m;
+	}
+
 	protected static GameObject Make(string name, GameObject parent = null, bool active = true) { return Program.Make(name, parent, active); }
 
 	protected static void Activate(params GameObject[] roots) { foreach (GameObject go in roots) go.SetActive(true); }

@@ -7,7 +7,6 @@ public class WorldTests : Scene
 	GameObject[] common;
 	cam follow;
 	GameObject bus;
-	string loaded;
 
 	/// <summary>The main camera with its (disabled) follow cam on a bus, and bussounds.</summary>
 	void Level()
@@ -22,7 +21,7 @@ public class WorldTests : Scene
 		follow.target = bus.transform;
 		follow.enabled = false;
 		Activate(common[0], common[1], bus);
-		Host.LevelLoaded = level => loaded = level;
+		RecordLoads();
 		Host.Frame();
 	}
 
