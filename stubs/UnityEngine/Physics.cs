@@ -70,6 +70,6 @@ namespace UnityEngine
 		public Collision(GameObject other) { gameObject = other; }
 		public GameObject gameObject { get; private set; }
 		public Transform transform { get { return gameObject.transform; } }
-		public Rigidbody rigidbody { get { return gameObject.transform.GetComponentInParent<Rigidbody>(); } }
+		public Rigidbody rigidbody { get { return gameObject.GetComponentInParent<Rigidbody>(); } }
 	}
 }
