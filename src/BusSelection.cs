@@ -22,9 +22,9 @@ public class BusSelection : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		// Destroys only the previous component; its GameObject remains.
+		// Destroys the previous selection with its GameObject.
 		if (main != null) {
-			Destroy(main);
+			Destroy(main.gameObject);
 				}
 		main = this;
 		DontDestroyOnLoad (transform.gameObject);

@@ -85,7 +85,7 @@ public class GenBuildings : MonoBehaviour {
 			// The floor script is told the cell count of the perimeter, 3+2=5 by default.
 			o.GetComponent<floor>().FallAt = XSize+ZSize;
 			p = o.transform;
-			o = new GameObject("floor");
+			if(fl < YSize - 1) o = new GameObject("floor");
 		}
 		
 		// Running total of spawned walls and ceilings across all buildings; with defaults,

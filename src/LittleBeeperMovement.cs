@@ -57,6 +57,7 @@ public class LittleBeeperMovement : UnityEngine.MonoBehaviour {
             }
             else if (speed < 25) {
                 wc.motorTorque = Motor;
+                wc.brakeTorque = 0;
             }
             if (wc.isGrounded) {
                 onGround++;

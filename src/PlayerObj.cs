@@ -34,7 +34,7 @@ public class PlayerObj : MonoBehaviour {
 		if( rigidbody.velocity.sqrMagnitude < 0.1f)
 		{
 			
-			gameObject.tag = "Untagged";
+			gameObject.tag = oldTag;
 			Collider[] cols = GetComponentsInChildren<Collider>();
 			
 			foreach(Collider col in cols)
@@ -68,16 +68,16 @@ public class PlayerObj : MonoBehaviour {
 			{
 				bussounds.main.PlaySound(other.gameObject.tag+" "+Random.Range(1,4), other.transform.position);
 			}
-			if(other.gameObject.tag == "wood")
+			else if(other.gameObject.tag == "wood")
 			{
 				bussounds.main.PlaySound(other.gameObject.tag+" "+Random.Range(1,4), other.transform.position);
 			}
-			if(other.gameObject.tag == "rocks")
+			else if(other.gameObject.tag == "rocks")
 			{
 				bussounds.main.PlaySound(other.gameObject.tag+" "+Random.Range(1,4), other.transform.position);
 			}
 			
-			if(other.gameObject.tag == "crash")
+			else if(other.gameObject.tag == "crash")
 			{
 				// Crash sounds have no space and only two variants, 1 or 2; the others take 1 to
 				// 3.

@@ -17,7 +17,7 @@ public class WorldProgress : MonoBehaviour {
     {
         // Runs in Awake so selectors can use main and LastWorld from their own Start.
         main = this;
-        ProgressController.LastWorld = WorldNumber;
+        if (WorldNumber != -1) ProgressController.LastWorld = WorldNumber; //Special levels keep the last world
     }
 
     public ProgressController.LevelState GetLevelState(int number)

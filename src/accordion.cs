@@ -26,7 +26,7 @@ public class accordion : MonoBehaviour {
         // This comparison is always true because NaN never equals anything, so the rotation is
         // always applied.
         if (v != float.NaN) {
-            this.transform.localRotation = Quaternion.Euler(this.transform.localRotation.x, v, this.transform.localRotation.z);
+            this.transform.localRotation = Quaternion.Euler(this.transform.localRotation.eulerAngles.x, v, this.transform.localRotation.eulerAngles.z);
         }
     }
 }

@@ -61,13 +61,15 @@ public class cam : MonoBehaviour {
 		transform.LookAt(target.position);
 	}
 	
-	void FixedUpdate () {
-		// FixedUpdate may miss GetKeyDown frames, so the quit key can be dropped.
+	void Update () {
+		// Read each frame: FixedUpdate may miss GetKeyDown frames.
 		if(Input.GetKeyDown(KeyCode.Escape))
 		{
 			Application.Quit();		
 		}
-		
+	}
+	
+	void FixedUpdate () {
 		bool norestrictip = false;
 		if(restricted)
 		{

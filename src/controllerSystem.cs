@@ -89,12 +89,12 @@ public class controllerSystem : MonoBehaviour
     {
         bool resetVal = false;
         isResetPressed = false;
-        // Reset keys are chosen by PNumber rather than by the configured input.
-        if(PNumber == 0)
+        // Reset keys follow the configured input: RightShift for the arrows, LeftShift for WASD, B on a pad.
+        if(configVal == 0)
         {
             resetVal = Input.GetKeyDown(KeyCode.RightShift);
         }
-        else if (PNumber == 1)
+        else if (configVal == 1)
         {
             resetVal = Input.GetKeyDown(KeyCode.LeftShift);
         }

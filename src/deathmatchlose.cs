@@ -1,13 +1,13 @@
 using UnityEngine;
 
 /// <summary>
-/// Single-camera loss check: falling below y -50 or staying near-still for more than 20 frames ends
-/// the round.
+/// Single-camera loss check: falling below y -50 or staying near-still for more than 20 physics steps
+/// (0.4 s) ends the round.
 /// </summary>
 public class deathmatchlose : MonoBehaviour
 {
     public loseui loserz;
-    int idle;
+    float idle; // Stillness counted in physics steps of time, not frames, so the frame rate does not change it.
     float tempKill;
 	// Use this for initialization
 	void Start ()
@@ -26,7 +26,7 @@ public class deathmatchlose : MonoBehaviour
             // 1 unit/s, so slow jitter still counts as stuck; real movement resets both counters.
             if (curVel.magnitude < 0.3f + tempKill)
             {
-                idle++; 
+                idle += Time.deltaTime / Time.fixedDeltaTime;
             }
             else
             {

@@ -6,7 +6,7 @@ using UnityEngine.UI;
 /// </summary>
 public class dmLoser : MonoBehaviour
 {
-    int idle;
+    float idle; // Stillness counted in physics steps of time, not frames, so the frame rate does not change it.
     float tempKill;
     int n; 
     // Use this for initialization
@@ -21,7 +21,7 @@ public class dmLoser : MonoBehaviour
             Vector3 curVel = rigidbody.velocity;
             if (curVel.magnitude < 0.3f + tempKill)
             {
-                idle++;
+                idle += Time.deltaTime / Time.fixedDeltaTime;
             }
             else
             {

@@ -16,6 +16,8 @@ public class dmRound : MonoBehaviour
     void Awake()
     {
         main = this;
+        // A new round starts with nobody out.
+        PlayerLost = new bool[4];
     }
 	// Use this for initialization
 	void Start ()

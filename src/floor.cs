@@ -68,10 +68,10 @@ public class floor : MonoBehaviour {
 			}
 		}
 
-		// With FallAt 1, exactly one 'w' child must remain; otherwise at most FallAt 'w' children
-		// and a floor must remain.
+		// With FallAt 1, exactly one 'w' child and a floor must remain; otherwise at most FallAt 'w'
+		// children and a floor must remain.
 		if((FallAt != 1f && (ctr <= FallAt && fObj != null)) ||
-		   (FallAt == 1 && ctr == 1))
+		   (FallAt == 1 && ctr == 1 && fObj != null))
 		     {
 			fObj.SendMessage("BeginFalling");
 

@@ -24,7 +24,9 @@ public class goupman : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if(!wait) {
-			Vector3 vec = Camera.main.GetComponent<cam>().target.rigidbody.velocity;
+			Transform tr = Camera.main.GetComponent<cam>().target;
+			if(tr == null || tr.rigidbody == null) return;
+			Vector3 vec = tr.rigidbody.velocity;
 			if(vec.magnitude > 0.04f) {
 				timer += Time.deltaTime;
 			} else {

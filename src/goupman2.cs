@@ -25,6 +25,7 @@ public class goupman2 : MonoBehaviour {
 	void Update () {
 		if(!wait) {
 			Transform tr = Camera.main.GetComponent<cam>().target;
+			if(tr == null) return;
 			Vector3 vec = tr.rigidbody.velocity;
 			if(vec.magnitude > 0.04f && tr.gameObject.GetComponent<drive>().IsOnGround) {
 				timer += Time.deltaTime;

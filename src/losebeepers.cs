@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class losebeepers : MonoBehaviour {
 	public loseui loserz;
-	int idle;
+	float idle; // Stillness counted in physics steps of time, not frames, so the frame rate does not change it.
 	float tempKill;
 	// Use this for initialization
 	void Start () {
@@ -21,7 +21,7 @@ public class losebeepers : MonoBehaviour {
 			// therefore also counts as idle.
 			if (t.rigidbody.velocity.magnitude < 0.3f+tempKill)
 			{
-				idle++;
+				idle += Time.deltaTime / Time.fixedDeltaTime;
 			}
 			else
 			{

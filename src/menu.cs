@@ -35,7 +35,7 @@ public class menu : MonoBehaviour {
 	void Start () {
 		// Clears any bus selection left over from an earlier visit to the selection scene.
 		if (BusSelection.main != null)
-			Destroy (BusSelection.main);
+			Destroy (BusSelection.main.gameObject);
 		// When ready, skip the intro drop and open straight on the main list.
 		if (ready)
 		{
@@ -127,8 +127,9 @@ public class menu : MonoBehaviour {
 					tm2.text = options2[choice2];
 					tm2desc.text = options2desc[choice2];
 				}
-				// Remembered for a later return to the menu.
-				pickedchoice = choice1;
+				// The picked row, remembered for a later return to the menu; the multiplayer row has
+				// already moved on to screen 2.
+				pickedchoice = choice1 == 2 ? 2 : choice2;
 			} else if (choice1== 2) {
 				pickedmission = choice2;
 				// Even rows use the same bus and odd rows different buses. Row/2 is GameType, so

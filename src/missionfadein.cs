@@ -82,6 +82,7 @@ public class missionfadein : MonoBehaviour {
 					spawnOnComplete.SetActive(true);
 					bussounds.main.PlayMusic(songtitle);
 					this.enabled = false;
+					break;
 				}
 			}
 			

@@ -15,7 +15,7 @@ public class monkeytime : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		time+=Time.deltaTime;
-		time%=2*Mathf.PI;
+		time%=2*Mathf.PI/rote;
 		// Restoring the first rotation each frame makes the swing absolute rather than cumulative.
 		transform.rotation=origRot;
 		transform.Rotate(Mathf.Sin(time*rote)*90, 0,0);

@@ -58,7 +58,7 @@ public class multimenu : MonoBehaviour
             }
             //end one time input check
 
-            while (qControls.Count > 0)
+            while (qControls.Count > 0 && currentPlayerRegistering < 4)
             {
                 int inp = (int)qControls.Dequeue();
                 if (!controlsused[inp])

@@ -32,7 +32,7 @@ public class multitrix : MonoBehaviour {
 
     private List<string> trickadds;
 
-    private int idle = 0;
+    private float idle = 0; // Stillness counted in physics steps of time, not frames, so the frame rate does not change it.
     private float tempKill = 0f;
 
     private bool didfirst = false;
@@ -148,7 +148,7 @@ public class multitrix : MonoBehaviour {
             //if it's moving slowly
             if(t.rigidbody.velocity.magnitude < 0.3f + tempKill)
             {
-				idle++;
+				idle += Time.deltaTime / Time.fixedDeltaTime;
 			}
             else
             {
@@ -452,7 +452,6 @@ public class multitrix : MonoBehaviour {
 
             cash += speedbonus * 150 * shamAmt * shamAmt;
             didfirst = true;
-            combo++;
 
             y -= shamAmt;
             z -= shamAmt;
@@ -470,7 +469,7 @@ public class multitrix : MonoBehaviour {
         else
         {
             // Zonkers needs equal turns on all three axes. It pays 250 * n² * speedbonus and
-            // leaves all three at zero. Unlike a sham, it does not raise combo here.
+            // leaves all three at zero. Like a sham, it does not raise combo here; GetTrix does.
             if(x == y && y == z && x >= 1)
             {
                 //zonkers

@@ -24,6 +24,7 @@ public class skydivelose : MonoBehaviour {
 				loserz.tm.text = "LAND BETTER";
 				enabled=false;
 			}
+			else if (timer < 0) checking = false; // Landed in time: the check is over.
 		}
 		// A fall below y -50 loses the mission as well.
 		if (Camera.main.GetComponent<cam>().target!=null)
@@ -37,9 +38,10 @@ public class skydivelose : MonoBehaviour {
 	}
 	void OnTriggerEnter(Collider other)
 	{
-		d = other.attachedRigidbody.GetComponent<drive>();
-		if (d != null)
+		drive entered = other.attachedRigidbody.GetComponent<drive>();
+		if (entered != null)
 		{
+			d = entered;
 			checking = true;
 		}
 	}

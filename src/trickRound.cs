@@ -38,7 +38,7 @@ public class trickRound : MonoBehaviour {
 	void Update () {
         if(clock.timeout)
         {
-            int maxAmt = 0;
+            int maxAmt = -1; // Below any fare, so all at zero is a tie too
             int index = -1;
 
             bool tie = false;

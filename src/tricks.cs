@@ -388,7 +388,6 @@ public class tricks : MonoBehaviour {
 			}
 			cash += speedbonus * 150 * gum * gum;
 			didfirst = true;
-			combo++;
 			// With more than 6 turns, the leftover spin and roll are named by yTrix and zTrix.
 			y -= gum;
 			z -= gum;

@@ -96,11 +96,14 @@ public class DeathmatchTests : MultiplayerLevel
 		Host.Frames(30);
 		Assert.Equal(0f, GamePad.Vibration[0, 0]);
 
-		Host.Hold(KeyCode.LeftShift);
+		Host.Hold(KeyCode.RightShift);
 		Host.Frame();
 		Assert.Equal(new Vector3(20, 0, 0), one.position);
 		Host.Frames(3);
 		Assert.NotEqual(new Vector3(20, 0, 0), one.position);
+		Host.Hold(KeyCode.LeftShift);
+		Host.Frame();
+		Assert.Equal(new Vector3(40, 0, 0), Bus(2).position);
 
 		Assert.Equal(new Rect(0.5f, 0, 0.5f, 0.5f), cams[3].rect);
 		Assert.Equal(10f, cams[3].fieldOfView);
@@ -130,5 +133,14 @@ public class DeathmatchTests : MultiplayerLevel
 		Host.Frames(3);
 		round.Lose(4);
 		Assert.Equal(new[] { 1, 0, 0, 0 }, dmRound.scores);
+
+		// The next round starts with nobody out, so one early fall does not end it, even while
+		// buses that start at rest have not moved yet.
+		for (int p = 3; p <= 4; p++) ((GameObject)Resources.Load("Multiplayer/0/" + p)).GetComponent<mdrive1>().InitForward = false;
+		dmRound last = round;
+		for (int i = 0; i < 2000 && round == last; i++) Host.Frame();
+		Bus(2).position = Vector3.down * 60;
+		Host.Frame();
+		Assert.False(win.enabled);
 	}
 }

@@ -306,5 +306,14 @@ public class FreePlayTests : Scene
 		Host.SetAxis("Horizontal", 1);
 		Host.Frames(2);
 		Assert.Equal(15f, heavy.transform.GetComponentsInChildren<WheelCollider>()[0].steerAngle);
+
+		// With no bus to follow yet, the rising prop waits where it is.
+		Host.Clear();
+		GameObject[] common = Program.Common();
+		common[0].AddComponent<cam>().enabled = false;
+		Activate(common[0], common[1]);
+		Transform riser = Script<goupman2>().transform;
+		Host.Frames(2);
+		Assert.Equal(Vector3.zero, riser.position);
 	}
 }

@@ -188,6 +188,12 @@ public class MissionTests : Scene
 		Host.Clear();
 		Mission();
 		Script<deathmatchlose>(l => l.loserz = lose);
+		// Stillness counts by time, so frames while paused do not make the bus stuck.
+		bus.rigidbody.velocity = Vector3.zero;
+		Time.timeScale = 0;
+		Host.Frames(30);
+		Assert.False(lose.enabled);
+		Time.timeScale = 1;
 		bus.transform.position = Vector3.down * 60;
 		Host.Frame();
 		Assert.True(lose.enabled);

@@ -116,6 +116,16 @@ public class MultiplayerMenuTests : Scene
 		Assert.False(slots[1].confirmed);
 		Press(KeyCode.W);
 		Assert.Equal("MultiTrixLvl", loaded);
+
+		// Five inputs in one frame fill the four slots and no more.
+		Host.Clear();
+		JoinMenu(false, 1);
+		Host.Hold(KeyCode.UpArrow);
+		Host.Hold(KeyCode.W);
+		for (int p = 0; p < 3; p++) GamePad.Set((PlayerIndex)p, a: true);
+		Host.Frame();
+		Assert.Equal(4, controllerSystem.NumPlayers);
+		Assert.True(slots[3].enabled);
 	}
 
 	[Fact]

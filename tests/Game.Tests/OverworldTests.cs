@@ -22,13 +22,13 @@ public class OverworldTests : Scene
 	}
 
 	/// <summary>world_demo: nodes a (level 0), b right of it (level 1), a locked node above and a closed one to the left.</summary>
-	void Overworld()
+	void Overworld(int worldNumber = 1)
 	{
 		GameObject[] common = Program.Common();
 		GameObject level = Make("world_demo");
 		level.AddComponent<ProgressController>();
 		WorldProgress world = level.AddComponent<WorldProgress>();
-		world.WorldNumber = 1;
+		world.WorldNumber = worldNumber;
 		world.flag = Make("flag", level, false);
 		world.starobj = Make("star", level, false);
 		world.goldflag = Make("gold flag", level, false);
@@ -176,6 +176,12 @@ public class OverworldTests : Scene
 		Save(4, 2, 1, 1, 1, 1, 0, 0, 0, 0, 1, 1, 1, 1, 1, 1, 1, 1, 0, 0, 0);
 		Overworld();
 		Assert.NotNull(GameObject.FindGameObjectWithTag("gold flag"));
+		Assert.False(locked.preventEnter);
+
+		// A special level's map (world -1) keeps the last world, so its lock counts that world.
+		Host.Clear();
+		Overworld(-1);
+		Assert.Equal(1, ProgressController.LastWorld);
 		Assert.False(locked.preventEnter);
 	}
 

@@ -93,7 +93,7 @@ public class SmashingTests : Scene
 		crate.rigidbody.velocity = Vector3.zero;
 		Host.Frames(2);
 		Assert.Null(crate.GetComponent<PlayerObj>());
-		Assert.Equal("Untagged", crate.tag);
+		Assert.Equal("metal", crate.tag);
 
 		Touch(smasher, Thing("Mail box", "Untagged"));
 		Touch(smasher, Thing("dumpster", "Untagged"));
@@ -131,6 +131,15 @@ public class SmashingTests : Scene
 		Host.Frames(60);
 		Assert.Equal(0f, upper.localPosition.y);
 		Assert.Equal(16, upper.childCount);
+
+		// With FallAt 1 and no storey above, the last wall still brings the rest down and pays.
+		floor top = Script<floor>(f => f.FallAt = 1);
+		Make("wall", top.gameObject);
+		Make("ceiling", top.gameObject);
+		top.gameObject.SendMessage("CheckFloor");
+		Host.Frame();
+		Assert.Equal(0, top.transform.childCount);
+		Assert.Equal(13 * 30, money.Amount);
 	}
 
 	[Fact]
