@@ -1,10 +1,11 @@
 using XInputDotNetPure;
+using UnityEngine;
 
 /// <summary>
 /// Marker that gives traffic vehicles a new heading in goaldirection when they enter its trigger.
 /// </summary>
-public class beeperturn : UnityEngine.MonoBehaviour {
-    public UnityEngine.Vector3 goaldirection;
+public class beeperturn : MonoBehaviour {
+    public Vector3 goaldirection;
     void Start() {
     }
 

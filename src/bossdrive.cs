@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// Rival vehicle that waits for the mission camera to finish, then keeps speeding up.
 /// </summary>
-public class bossdrive : UnityEngine.MonoBehaviour {
+public class bossdrive : MonoBehaviour {
 	float speed;
     bool candrive;
 	// Use this for initialization
@@ -20,7 +20,7 @@ public class bossdrive : UnityEngine.MonoBehaviour {
 	    }
         // Speed grows by one unit every three seconds without a cap.
         speed += Time.deltaTime/3;
-		transform.Translate(UnityEngine.Vector3.forward*Time.deltaTime*speed);
+		transform.Translate(Vector3.forward*Time.deltaTime*speed);
 		foreach (Transform tran in transform) {
 			if (tran.gameObject.tag == "turnWheel") {
 				// Wheel spin is tied to the forward speed so the wheels appear to roll.

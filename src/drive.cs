@@ -1,34 +1,35 @@
 using System.Collections;
+using UnityEngine;
 using XInputDotNetPure;
 
 /// <summary>
 /// Player bus control for a single player, covering ground driving, air steering, the speed cap and
 /// fares.
 /// </summary>
-public class drive : UnityEngine.MonoBehaviour {
+public class drive : MonoBehaviour {
 
     public bool Controllable = true;
     bool onGround=true;
     public float speed;
-    public UnityEngine.Vector3 GroundCenterOfMass;
-    UnityEngine.Vector3 prevVel;
+    public Vector3 GroundCenterOfMass;
+    Vector3 prevVel;
     public float Motor = 5;
-    public UnityEngine.Vector3 AirCenterOfMass = new UnityEngine.Vector3(0,-0.2f,0.2f);
-    UnityEngine.Transform prevTrans;
-    public UnityEngine.GUIText gui;
+    public Vector3 AirCenterOfMass = new Vector3(0,-0.2f,0.2f);
+    Transform prevTrans;
+    public GUIText gui;
     public float TurnHelper = 1.2f;
     float SpeedLimit = 50;
     public float AirControl = 1.4f;
-    public UnityEngine.GameObject AheadCollider;
-    public System.Collections.ArrayList tires;
+    public GameObject AheadCollider;
+    public ArrayList tires;
     public bool counterweight=false;
     public float boostMotor;
     public float divStability = 50;
     public float MySpeed = 50;
     float timeadd;
     public bool SoftTurn = false;
-    UnityEngine.Vector3 addin = UnityEngine.Vector3.zero;
-    UnityEngine.Vector3 com = UnityEngine.Vector3.zero;
+    Vector3 addin = Vector3.zero;
+    Vector3 com = Vector3.zero;
     public bool InitForward = true;
     public float turnLimit = 20f;
     float rumblef;
@@ -43,12 +44,12 @@ public class drive : UnityEngine.MonoBehaviour {
     void Start() {
         com = GroundCenterOfMass;
         if (InitForward) {
-            rigidbody.velocity = UnityEngine.Vector3.forward * 50f;
+            rigidbody.velocity = Vector3.forward * 50f;
         }
         prevTrans = transform;
         prevVel = rigidbody.velocity;
-        tires = new System.Collections.ArrayList();
-        foreach (UnityEngine.Transform t in transform) {
+        tires = new ArrayList();
+        foreach (Transform t in transform) {
             if (t.gameObject.name == "BusTire") {
                 tires.Add(t);
             }
@@ -56,23 +57,23 @@ public class drive : UnityEngine.MonoBehaviour {
         if (counterweight) {
             turnLimit = 15f;
             AirControl = 1.8f;
-            AirCenterOfMass += UnityEngine.Vector3.down;
+            AirCenterOfMass += Vector3.down;
         }
     }
 
     void FixedUpdate() {
         Rumble(0);
         float speed = rigidbody.velocity.magnitude;
-        System.Collections.ArrayList ar = new System.Collections.ArrayList(GetComponentsInChildren<UnityEngine.WheelCollider>());
+        ArrayList ar = new ArrayList(GetComponentsInChildren<WheelCollider>());
         onGround = true;
         int a = 0;
-        foreach (UnityEngine.WheelCollider wc in ar) {
+        foreach (WheelCollider wc in ar) {
 
             // SoftTurn moves the steer angle a tenth of the way to its target each step, and it is
             // cleared after one step.
             if (wc.CompareTag("turnWheel") && Controllable) {
                 if (SoftTurn) {
-                    float f = (turnLimit * UnityEngine.Input.GetAxis("Horizontal"));
+                    float f = (turnLimit * Input.GetAxis("Horizontal"));
                     float cur = (f - wc.steerAngle);
                     if (wc.steerAngle < f) {
                         wc.steerAngle += cur/10;
@@ -82,7 +83,7 @@ public class drive : UnityEngine.MonoBehaviour {
                     }
                 }
                 else {
-                    wc.steerAngle = (turnLimit * UnityEngine.Input.GetAxis("Horizontal"));
+                    wc.steerAngle = (turnLimit * Input.GetAxis("Horizontal"));
                 }
            
             }
@@ -112,20 +113,20 @@ public class drive : UnityEngine.MonoBehaviour {
             }
             com = GroundCenterOfMass;
             if (Controllable) {
-                rigidbody.AddRelativeForce(UnityEngine.Vector3.forward * UnityEngine.Mathf.Abs(UnityEngine.Input.GetAxis("Horizontal") * TurnHelper * this.speed));
+                rigidbody.AddRelativeForce(Vector3.forward * Mathf.Abs(Input.GetAxis("Horizontal") * TurnHelper * this.speed));
             }
             if (counterweight) {
-                float dt = UnityEngine.Vector3.Dot(UnityEngine.Vector3.up, transform.right);
+                float dt = Vector3.Dot(Vector3.up, transform.right);
 
                 // The center of mass drops lower as speed rises, e.g. at a speed of 100 it sits
                 // 2.75 down.
-                com = (2.6f + 0.003f*(MySpeed-50))* UnityEngine.Vector3.down;
+                com = (2.6f + 0.003f*(MySpeed-50))* Vector3.down;
                 // Sideways tilt gives a force that pushes the bus back toward level.
                 rigidbody.AddForceAtPosition(transform.right* dt* 24000,transform.position+transform.up);
             }
         }
         else {
-            addin = UnityEngine.Vector3.zero;
+            addin = Vector3.zero;
             // Air torque scales with speed, so at a speed of 50 with divStability 50 the factor is
             // 1.
             float divs = speed / divStability;
@@ -133,27 +134,27 @@ public class drive : UnityEngine.MonoBehaviour {
             if (Controllable) {
                 // Air input is taken relative to the camera, so the stick rotates the bus as seen
                 // on screen.
-                rigidbody.AddTorque(divs * AirControl * this.speed * (UnityEngine.Camera.main.transform).TransformDirection(UnityEngine.Vector3.back) * UnityEngine.Input.GetAxis("Horizontal"));
-                rigidbody.AddTorque(divs * AirControl * this.speed * (UnityEngine.Camera.main.transform).TransformDirection(UnityEngine.Vector3.right) * UnityEngine.Input.GetAxis("Vertical"));
+                rigidbody.AddTorque(divs * AirControl * this.speed * (Camera.main.transform).TransformDirection(Vector3.back) * Input.GetAxis("Horizontal"));
+                rigidbody.AddTorque(divs * AirControl * this.speed * (Camera.main.transform).TransformDirection(Vector3.right) * Input.GetAxis("Vertical"));
             }
             // The center of mass eases toward the air position rather than jumping to it.
-            com = UnityEngine.Vector3.Lerp(com, AirCenterOfMass, UnityEngine.Time.fixedDeltaTime);
+            com = Vector3.Lerp(com, AirCenterOfMass, Time.fixedDeltaTime);
         
             gameObject.name = "busAIR";
            
 
         }
         // The ahead collider is placed one physics step ahead along the velocity.
-        AheadCollider.transform.localPosition = UnityEngine.Vector3.zero;
-        AheadCollider.transform.position += rigidbody.velocity * UnityEngine.Time.fixedDeltaTime;
+        AheadCollider.transform.localPosition = Vector3.zero;
+        AheadCollider.transform.position += rigidbody.velocity * Time.fixedDeltaTime;
 
         prevVel = rigidbody.velocity;
         if (Controllable) {
-            if (UnityEngine.Input.GetButton("Fire2")) {
-                UnityEngine.Application.LoadLevel(UnityEngine.Application.loadedLevelName);
+            if (Input.GetButton("Fire2")) {
+                Application.LoadLevel(Application.loadedLevelName);
             }
-            if (UnityEngine.Input.GetButton("Fire1")) {
-                UnityEngine.Application.LoadLevel("intro3");
+            if (Input.GetButton("Fire1")) {
+                Application.LoadLevel("intro3");
             }
         }
         if (speed > SpeedLimit) {
@@ -162,9 +163,9 @@ public class drive : UnityEngine.MonoBehaviour {
         // The cap rises by half a unit per second plus any boost, and it is applied on the next
         // step.
         SpeedLimit = timeadd+50f + boostMotor;
-        timeadd += UnityEngine.Time.deltaTime/2;
-        foreach (UnityEngine.Transform t in tires) {
-            t.Rotate(UnityEngine.Vector3.forward * speed);
+        timeadd += Time.deltaTime/2;
+        foreach (Transform t in tires) {
+            t.Rotate(Vector3.forward * speed);
         }
         MySpeed = rigidbody.velocity.magnitude;
         if (IsOnGround) {
@@ -178,8 +179,8 @@ public class drive : UnityEngine.MonoBehaviour {
     }
 
     void OnDrawGizmos() {
-        UnityEngine.Gizmos.color = UnityEngine.Color.blue;
-        UnityEngine.Gizmos.DrawSphere(transform.TransformPoint(rigidbody.centerOfMass), 0.8f);
+        Gizmos.color = Color.blue;
+        Gizmos.DrawSphere(transform.TransformPoint(rigidbody.centerOfMass), 0.8f);
     }
 
     /// <summary>
@@ -198,10 +199,10 @@ public class drive : UnityEngine.MonoBehaviour {
         if (GamePad.GetState(PlayerIndex.One).IsConnected) {
             GamePad.SetVibration(PlayerIndex.One, rumblef, rumblef);
         }
-        rumblef -= UnityEngine.Time.fixedDeltaTime;
+        rumblef -= Time.fixedDeltaTime;
     }
 
-    void OnCollisionEnter(UnityEngine.Collision other) {
+    void OnCollisionEnter(Collision other) {
         // Loose bodies are marked with PlayerObj the first time they are hit, so each one earns a
         // fare only once.
         if (!other.gameObject.CompareTag("Destroyable") && other.gameObject.GetComponent<PlayerObj>()==null && other.rigidbody != null) {
@@ -220,7 +221,7 @@ public class drive : UnityEngine.MonoBehaviour {
 
     void OnApplicationQuit() {
         // Quitting goes to the end screen instead of closing the application.
-        UnityEngine.Application.CancelQuit();
-        UnityEngine.Application.LoadLevel("endscreen");
+        Application.CancelQuit();
+        Application.LoadLevel("endscreen");
     }
 }

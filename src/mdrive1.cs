@@ -18,7 +18,7 @@ public class mdrive1 : MonoBehaviour {
     float SpeedLimit = 50;
     public float AirControl = 1.4f;
     public GameObject AheadCollider;
-    public System.Collections.ArrayList tires;
+    public ArrayList tires;
     public bool counterweight=false;
     public float boostMotor;
     public float divStability = 50;
@@ -49,7 +49,7 @@ public class mdrive1 : MonoBehaviour {
         }
         prevTrans = transform;
         prevVel = rigidbody.velocity;
-        tires = new System.Collections.ArrayList();
+        tires = new ArrayList();
         foreach (Transform t in transform) {
             if (t.gameObject.name == "BusTire") {
                 tires.Add(t);
@@ -58,7 +58,7 @@ public class mdrive1 : MonoBehaviour {
         if (counterweight) {
             turnLimit = 15f;
             AirControl = 1.8f;
-            AirCenterOfMass += UnityEngine.Vector3.down;
+            AirCenterOfMass += Vector3.down;
         }
         // Input comes from the controllerSystem on this player's camera, so mCam must be set.
         cSystem = mCam.gameObject.GetComponent<controllerSystem>();
@@ -75,7 +75,7 @@ public class mdrive1 : MonoBehaviour {
 
     void FixedUpdate() {
         float speed = rigidbody.velocity.magnitude;
-        System.Collections.ArrayList ar = new System.Collections.ArrayList(GetComponentsInChildren<WheelCollider>());
+        ArrayList ar = new ArrayList(GetComponentsInChildren<WheelCollider>());
         onGround = true;
         int a = 0;
         foreach (WheelCollider wc in ar) {
@@ -164,9 +164,9 @@ public class mdrive1 : MonoBehaviour {
         }
         // The cap rises by half a unit per second plus boost, taking effect on the next step.
         SpeedLimit = timeadd+50f + boostMotor;
-        timeadd += UnityEngine.Time.deltaTime/2;
-        foreach (UnityEngine.Transform t in tires) {
-            t.Rotate(UnityEngine.Vector3.forward * speed);
+        timeadd += Time.deltaTime/2;
+        foreach (Transform t in tires) {
+            t.Rotate(Vector3.forward * speed);
         }
         MySpeed = rigidbody.velocity.magnitude;
         if (IsOnGround) {
@@ -180,8 +180,8 @@ public class mdrive1 : MonoBehaviour {
     }
 
     void OnDrawGizmos() {
-        UnityEngine.Gizmos.color = UnityEngine.Color.blue;
-        UnityEngine.Gizmos.DrawSphere(transform.TransformPoint(rigidbody.centerOfMass), 0.8f);
+        Gizmos.color = Color.blue;
+        Gizmos.DrawSphere(transform.TransformPoint(rigidbody.centerOfMass), 0.8f);
     }
 
     void OnCollisionEnter(Collision other) {

@@ -13,7 +13,7 @@ public class mph : MonoBehaviour {
 	float width = 320;
 	float height = 240;
 	public float wOffset = 1;
-	System.Collections.Queue vq = new System.Collections.Queue();
+	Queue vq = new Queue();
 	// Use this for initialization
 	void Start () {
 	
