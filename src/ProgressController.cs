@@ -24,7 +24,7 @@ public class ProgressController : MonoBehaviour
         /// for an unknown world.
         /// </summary>
         count,
-        qword = 2147483647
+        qword = int.MaxValue
     }
 
     public static LevelState[] World1Levels = new LevelState[10];

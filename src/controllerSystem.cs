@@ -133,16 +133,16 @@ public class controllerSystem : MonoBehaviour
             keyV = "VerticalK2";
             break;
             case 2:
-            pind = (PlayerIndex)0;
+            pind = PlayerIndex.One;
             break;
             case 3:
-            pind = (PlayerIndex)1; 
+            pind = PlayerIndex.Two; 
             break;
             case 4:
-            pind = (PlayerIndex)2;
+            pind = PlayerIndex.Three;
             break;
             case 5:
-            pind = (PlayerIndex)3;
+            pind = PlayerIndex.Four;
             break;
         }
     }

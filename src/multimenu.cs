@@ -40,19 +40,19 @@ public class multimenu : MonoBehaviour
             {
                 qControls.Enqueue(1);
             }
-            if(GamePad.GetState((PlayerIndex)0).Buttons.A == ButtonState.Pressed)
+            if(GamePad.GetState(PlayerIndex.One).Buttons.A == ButtonState.Pressed)
             {
                 qControls.Enqueue(2); 
             }
-            if (GamePad.GetState((PlayerIndex)1).Buttons.A == ButtonState.Pressed)
+            if (GamePad.GetState(PlayerIndex.Two).Buttons.A == ButtonState.Pressed)
             {
                 qControls.Enqueue(3);
             }
-            if (GamePad.GetState((PlayerIndex)2).Buttons.A == ButtonState.Pressed)
+            if (GamePad.GetState(PlayerIndex.Three).Buttons.A == ButtonState.Pressed)
             {
                 qControls.Enqueue(4);
             }
-            if (GamePad.GetState((PlayerIndex)3).Buttons.A == ButtonState.Pressed)
+            if (GamePad.GetState(PlayerIndex.Four).Buttons.A == ButtonState.Pressed)
             {
                 qControls.Enqueue(5);
             }

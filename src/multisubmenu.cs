@@ -30,19 +30,19 @@ public class multisubmenu : MonoBehaviour
             break;
             case 2:
             tm.text = "Controller 1";
-            selector.pIn = (PlayerIndex)0;
+            selector.pIn = PlayerIndex.One;
             break;
             case 3:
             tm.text = "Controller 2";
-            selector.pIn = (PlayerIndex)1;
+            selector.pIn = PlayerIndex.Two;
             break;
             case 4:
             tm.text = "Controller 3";
-            selector.pIn = (PlayerIndex)2;
+            selector.pIn = PlayerIndex.Three;
             break;
             case 5:
             tm.text = "Controller 4";
-            selector.pIn = (PlayerIndex)3;
+            selector.pIn = PlayerIndex.Four;
             break;
         }
         selector.vertInput = "Vertical" + letter;
