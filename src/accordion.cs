@@ -13,12 +13,10 @@ public class accordion : MonoBehaviour {
     }
 
     void FixedUpdate() {
-        float v=0f;
-        float v1 = 0f;
-        v = Vector3.Angle((ahead.forward).normalized, behind.forward.normalized);
+        float v = Vector3.Angle((ahead.forward).normalized, behind.forward.normalized);
         // The angle against the behind part's right axis tells which side the turn is, and flips
         // the sign.
-        v1 = Vector3.Angle((ahead.forward).normalized, behind.right.normalized);
+        float v1 = Vector3.Angle((ahead.forward).normalized, behind.right.normalized);
         v = n * -v/6f;
         if (v1 > 90) {
             v *= -1;

@@ -24,8 +24,7 @@ public class cloud2d : MonoBehaviour {
         GetComponent<SpriteRenderer>().color = new Color(col.r, col.g, col.b, alpha);
 
 
-        Vector3 pos2 = transform.position;
-        if (pos2.y > 0)
+        if (pos.y > 0)
         {
             alpha = transform.position.y / 10;
             GetComponent<SpriteRenderer>().color = new Color(col.r, col.g, col.b, alpha);

@@ -44,7 +44,7 @@ public class deathmatchlose : MonoBehaviour
             if(tg.transform.position.y < -50.0f)
             {
                 loserz.enabled = true;
-                this.enabled = false; ; 
+                this.enabled = false;
             }
             else if(idle > 20)
             {

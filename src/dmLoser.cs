@@ -12,7 +12,7 @@ public class dmLoser : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        n = base.gameObject.GetComponent<mdrive1>().mCam.GetComponent<controllerSystem>().PNumber; 
+        n = gameObject.GetComponent<mdrive1>().mCam.GetComponent<controllerSystem>().PNumber; 
     }
 
     // Update is called once per frame

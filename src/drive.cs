@@ -134,8 +134,8 @@ public class drive : MonoBehaviour {
             if (Controllable) {
                 // Air input is taken relative to the camera, so the stick rotates the bus as seen
                 // on screen.
-                rigidbody.AddTorque(divs * AirControl * this.speed * (Camera.main.transform).TransformDirection(Vector3.back) * Input.GetAxis("Horizontal"));
-                rigidbody.AddTorque(divs * AirControl * this.speed * (Camera.main.transform).TransformDirection(Vector3.right) * Input.GetAxis("Vertical"));
+                rigidbody.AddTorque(divs * AirControl * this.speed * Camera.main.transform.TransformDirection(Vector3.back) * Input.GetAxis("Horizontal"));
+                rigidbody.AddTorque(divs * AirControl * this.speed * Camera.main.transform.TransformDirection(Vector3.right) * Input.GetAxis("Vertical"));
             }
             // The center of mass eases toward the air position rather than jumping to it.
             com = Vector3.Lerp(com, AirCenterOfMass, Time.fixedDeltaTime);
@@ -170,7 +170,7 @@ public class drive : MonoBehaviour {
         MySpeed = rigidbody.velocity.magnitude;
         if (IsOnGround) {
             // Pitch is 1 at a speed of 50 and rises by 0.5 for each 100 units faster.
-            audio.pitch = ((MySpeed - 50f) / (200)) + 1;
+            audio.pitch = ((MySpeed - 50f) / 200) + 1;
         }
         else {
             audio.pitch = 0.8f;

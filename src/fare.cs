@@ -33,7 +33,7 @@ public class fare : MonoBehaviour {
 			// The shown value climbs by dlta/2 while dlta grows by speed each frame, then snaps to
 			// Amount. With speed 1 the steps go 1, 1, 2, 2, 3.
 			if(damt + dlta < Amount) {
-				damt+= dlta / (2);
+				damt+= dlta / 2;
 				dlta += speed;
 			} else {
 				damt = Amount;

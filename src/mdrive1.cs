@@ -171,7 +171,7 @@ public class mdrive1 : MonoBehaviour {
         MySpeed = rigidbody.velocity.magnitude;
         if (IsOnGround) {
             // Pitch is 1 at a speed of 50 and rises by 0.5 for each 100 units faster.
-            audio.pitch = ((MySpeed - 50f) / (200)) + 1;
+            audio.pitch = ((MySpeed - 50f) / 200) + 1;
         }
         else {
             audio.pitch = 0.8f;

@@ -27,7 +27,6 @@ public class missionclock : MonoBehaviour {
 		timeout=false;
 		minutes=min;
 		seconds=sec;
-		timeout=false;
 	}
 	// Update is called once per frame
 	void Update () {
@@ -47,8 +46,8 @@ public class missionclock : MonoBehaviour {
 			}
 			else {	
 				// For example, 1:30 with 12.34 s gone leaves 77.66 s, so it shows 1:17.66.
-				int f_min = (int) ((0*60+ f_time-diif)/60);
-				int f_sec = (int) ((0*60+ f_time-diif)%60);
+				int f_min = (int) ((f_time-diif)/60);
+				int f_sec = (int) ((f_time-diif)%60);
 				// Hundredths of the time left: 12.34 s gone of 90 gives 66.
 				int f_msec = (int) ((f_time-diif)*100)%100;
 				tm.text = f_min + ":" + f_sec.ToString("D2") + "." + f_msec.ToString("D2");

@@ -24,7 +24,7 @@ public class missionfadein : MonoBehaviour {
 			
 			for(int b = a/2; b > 0; b--)
 			{
-				GameObject go = Instantiate(fBlock, (Vector2)new Vector2(x, y), Quaternion.identity) as GameObject;
+				GameObject go = Instantiate(fBlock, new Vector2(x, y), Quaternion.identity) as GameObject;
 				go.transform.parent = transform;
 				// Reverses sibling order so the last-placed, outermost blocks come first.
 				go.transform.SetSiblingIndex(transform.childCount-1-(ct++));

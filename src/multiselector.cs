@@ -42,8 +42,7 @@ public class multiselector : MonoBehaviour
             horizInput = GamePad.GetState(pIn).ThumbSticks.Left.X;
         }
 
-        bool anyb = false; 
-        anyb = SelInput();
+        bool anyb = SelInput();
         // releaseinit ignores the button until it has been released once, so the press that joined
         // the player does not also select a bus.
         if(!releaseinit && !anyb)

@@ -42,7 +42,6 @@ public class multitrix : MonoBehaviour {
         trickadds = new List<string>();
 
         drote = new Vector3(0f, 0f, 0f);
-        Quaternion sOld = Quaternion.identity;
 
         maxrote = new Vector3(0f, 0f, 0f);
         tm = GetComponent<TextMesh>();
@@ -210,11 +209,9 @@ public class multitrix : MonoBehaviour {
     /// </summary>
     void deltaAdd()
     {
-        Vector3 deltarote = Vector3.zero;
-
         // eulerAngles gives 0..360, so values over 180 are wrapped, for example 350 becomes -10.
         // This is needed for backward turns to subtract.
-        deltarote = (bus.transform.localRotation * Quaternion.Inverse(qOld)).eulerAngles;
+        Vector3 deltarote = (bus.transform.localRotation * Quaternion.Inverse(qOld)).eulerAngles;
 
         //-359 +359 thing
         if (deltarote.x < -180)

@@ -19,7 +19,7 @@ public class riders : MonoBehaviour {
     public static Vector3 target;
     private SpriteRenderer sr;
 
-    new private bool killed = false;
+    private bool killed = false;
 
     public float killAngle = 0.7f;
     private float sqKillAngle;
@@ -53,7 +53,6 @@ public class riders : MonoBehaviour {
 
             transform.LookAt(Camera.main.transform.position, (transform.parent.up + Vector3.up) / 2);
 
-            Vector3 up = transform.parent.right;
             // This is 0 when the parent is upright, 1 on its side and 2 upside down.
             float dotup = 1f - Vector3.Dot(transform.parent.up, Vector3.up);
 

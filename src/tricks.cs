@@ -27,7 +27,6 @@ public class tricks : MonoBehaviour {
 	void Start () {
 		drote = new Vector3(0,0,0);
 
-		Quaternion prevRot = Quaternion.identity;
 		maxrote = new Vector3(0,0,0);
 
 		tm = GetComponent<TextMesh>();
@@ -167,13 +166,9 @@ public class tricks : MonoBehaviour {
 
 		// Half-turn count with 20 degrees of leeway: 340 gives (340+20)/180 = 2, while 159 gives
 		// 0.
-		float xf = (Mathf.Abs(drote.x) + 20) / 180;
-		float yf = (Mathf.Abs(drote.y) + 20) / 180;
-		float zf = (Mathf.Abs(drote.z) + 20) / 180;
-
-		int x = (int)xf;
-		int y = (int)yf;
-		int z = (int)zf;
+		int x = (int)((Mathf.Abs(drote.x) + 20) / 180);
+		int y = (int)((Mathf.Abs(drote.y) + 20) / 180);
+		int z = (int)((Mathf.Abs(drote.z) + 20) / 180);
 
 		// Counts before specialz consumes them, so a special-only jump still counts toward the
 		// combo.
