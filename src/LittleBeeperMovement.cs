@@ -6,7 +6,7 @@ using XInputDotNetPure;
 /// Traffic vehicle that steers toward a goal direction taken from turn markers or a goal transform.
 /// </summary>
 public class LittleBeeperMovement : MonoBehaviour {
-    ArrayList ar;
+    ArrayList wheels;
     private beeperturn currentturn = null;
     public float Motor = 4;
     WheelCollider fl1,fl2;
@@ -22,10 +22,10 @@ public class LittleBeeperMovement : MonoBehaviour {
         // A low center of mass keeps the vehicle from rolling over while all wheels are grounded.
         rigidbody.velocity = transform.forward * 30f;
         rigidbody.centerOfMass = new Vector3(0, -1.7f, 0f);
-        ar = new ArrayList(GetComponentsInChildren<WheelCollider>());
+        wheels = new ArrayList(GetComponentsInChildren<WheelCollider>());
         beeperGoal = transform.forward;
         beeperRight = transform.right;
-        foreach (WheelCollider wc in ar) {
+        foreach (WheelCollider wc in wheels) {
             wc.motorTorque = Motor;
             // Only the first two wheels tagged turnWheel steer; FixedUpdate assumes both exist.
             if (wc.tag == "turnWheel") {
@@ -49,7 +49,7 @@ public class LittleBeeperMovement : MonoBehaviour {
         }
         int onGround=0;
         float speed = rigidbody.velocity.magnitude;
-        foreach (WheelCollider wc in ar) {
+        foreach (WheelCollider wc in wheels) {
             // Between 25 and 32 the torque is left as it was, giving hysteresis instead of
             // flickering between drive and brake.
             if (speed > 32f) {

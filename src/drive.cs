@@ -64,22 +64,22 @@ public class drive : MonoBehaviour {
     void FixedUpdate() {
         Rumble(0);
         float speed = rigidbody.velocity.magnitude;
-        ArrayList ar = new ArrayList(GetComponentsInChildren<WheelCollider>());
+        ArrayList wheels = new ArrayList(GetComponentsInChildren<WheelCollider>());
         onGround = true;
-        int a = 0;
-        foreach (WheelCollider wc in ar) {
+        int grounded = 0;
+        foreach (WheelCollider wc in wheels) {
 
             // SoftTurn moves the steer angle a tenth of the way to its target each step, and it is
             // cleared after one step.
             if (wc.CompareTag("turnWheel") && Controllable) {
                 if (SoftTurn) {
-                    float f = (turnLimit * Input.GetAxis("Horizontal"));
-                    float cur = (f - wc.steerAngle);
-                    if (wc.steerAngle < f) {
-                        wc.steerAngle += cur/10;
+                    float goal = (turnLimit * Input.GetAxis("Horizontal"));
+                    float gap = (goal - wc.steerAngle);
+                    if (wc.steerAngle < goal) {
+                        wc.steerAngle += gap/10;
                     }
-                    else if (wc.steerAngle > f) {
-                        wc.steerAngle += cur/10;
+                    else if (wc.steerAngle > goal) {
+                        wc.steerAngle += gap/10;
                     }
                 }
                 else {
@@ -88,12 +88,12 @@ public class drive : MonoBehaviour {
            
             }
             if (wc.isGrounded) {
-                a++;
+                grounded++;
             }
             wc.motorTorque = Motor;
         }
         // The bus counts as airborne when fewer than two wheels touch the ground.
-        if (a < 2) {
+        if (grounded < 2) {
             onGround = false;
         }
         SoftTurn = false;
@@ -116,13 +116,13 @@ public class drive : MonoBehaviour {
                 rigidbody.AddRelativeForce(Vector3.forward * Mathf.Abs(Input.GetAxis("Horizontal") * TurnHelper * this.speed));
             }
             if (counterweight) {
-                float dt = Vector3.Dot(Vector3.up, transform.right);
+                float tilt = Vector3.Dot(Vector3.up, transform.right);
 
                 // The center of mass drops lower as speed rises, e.g. at a speed of 100 it sits
                 // 2.75 down.
                 com = (2.6f + 0.003f*(MySpeed-50))* Vector3.down;
                 // Sideways tilt gives a force that pushes the bus back toward level.
-                rigidbody.AddForceAtPosition(transform.right* dt* 24000,transform.position+transform.up);
+                rigidbody.AddForceAtPosition(transform.right* tilt* 24000,transform.position+transform.up);
             }
         }
         else {

@@ -75,22 +75,22 @@ public class mdrive1 : MonoBehaviour {
 
     void FixedUpdate() {
         float speed = rigidbody.velocity.magnitude;
-        ArrayList ar = new ArrayList(GetComponentsInChildren<WheelCollider>());
+        ArrayList wheels = new ArrayList(GetComponentsInChildren<WheelCollider>());
         onGround = true;
-        int a = 0;
-        foreach (WheelCollider wc in ar) {
+        int grounded = 0;
+        foreach (WheelCollider wc in wheels) {
 
             if (wc.CompareTag("turnWheel") && Controllable) {
                 if (SoftTurn) {
                     // Steering follows the player's own controller instead of the shared input
                     // axis.
-                    float f = (turnLimit * cSystem.HorizInput);
-                    float cur = (f - wc.steerAngle);
-                    if (wc.steerAngle < f) {
-                        wc.steerAngle += cur/10;
+                    float goal = (turnLimit * cSystem.HorizInput);
+                    float gap = (goal - wc.steerAngle);
+                    if (wc.steerAngle < goal) {
+                        wc.steerAngle += gap/10;
                     }
-                    else if (wc.steerAngle > f) {
-                        wc.steerAngle += cur/10;
+                    else if (wc.steerAngle > goal) {
+                        wc.steerAngle += gap/10;
                     }
                 }
                 else {
@@ -99,11 +99,11 @@ public class mdrive1 : MonoBehaviour {
            
             }
             if (wc.isGrounded) {
-                a++;
+                grounded++;
             }
             wc.motorTorque = Motor;
         }
-        if (a < 2) {
+        if (grounded < 2) {
             onGround = false;
         }
         SoftTurn = false;
@@ -126,11 +126,11 @@ public class mdrive1 : MonoBehaviour {
                 rigidbody.AddRelativeForce(Vector3.forward * Mathf.Abs(cSystem.HorizInput * TurnHelper * this.speed));
             }
             if (counterweight) {
-                float dt = Vector3.Dot(Vector3.up, transform.right);
+                float tilt = Vector3.Dot(Vector3.up, transform.right);
 
                 // The center of mass drops with speed, e.g. at a speed of 100 it sits 2.75 down.
                 com = (2.6f + 0.003f*(MySpeed-50))* Vector3.down;
-                rigidbody.AddForceAtPosition(transform.right* dt* 24000,transform.position+transform.up);
+                rigidbody.AddForceAtPosition(transform.right* tilt* 24000,transform.position+transform.up);
             }
         }
         else {

@@ -37,9 +37,9 @@ public class tricks : MonoBehaviour {
 	
 		// The bus is found lazily from the camera target; nothing runs until one exists.
 		if(bus == null) {
-			Transform a = Camera.main.GetComponent<cam>().target;
-			if(a != null) {
-				bus = a.GetComponent<drive>();
+			Transform target = Camera.main.GetComponent<cam>().target;
+			if(target != null) {
+				bus = target.GetComponent<drive>();
 			} else {
 				return;
 			}
@@ -107,31 +107,31 @@ public class tricks : MonoBehaviour {
 	void deltaAdd() {
 		// eulerAngles gives 0..360; values above 180 are mapped to negative so small turns stay
 		// small, e.g. 350 becomes -10.
-		Vector3 a = (bus.transform.rotation * Quaternion.Inverse(prevRot)).eulerAngles;
+		Vector3 deltarote = (bus.transform.rotation * Quaternion.Inverse(prevRot)).eulerAngles;
 	
-		if(a.x < -180) {
-			a.x = a.x + 360;
-		} else if(a.x > 180) {
-			a.x = a.x - 360;
+		if(deltarote.x < -180) {
+			deltarote.x = deltarote.x + 360;
+		} else if(deltarote.x > 180) {
+			deltarote.x = deltarote.x - 360;
 		}
 
-		if(a.y < -180) {
-			a.y = a.y + 360;
-		} else if(a.y > 180) {
-			a.y = a.y - 360;
+		if(deltarote.y < -180) {
+			deltarote.y = deltarote.y + 360;
+		} else if(deltarote.y > 180) {
+			deltarote.y = deltarote.y - 360;
 		}
 
-		if(a.z < -180) {
-			a.z = a.z + 360;
-		} else if(a.z > 180) {
-			a.z = a.z - 360;
+		if(deltarote.z < -180) {
+			deltarote.z = deltarote.z + 360;
+		} else if(deltarote.z > 180) {
+			deltarote.z = deltarote.z - 360;
 		}
 
 		
-		a = bus.transform.InverseTransformVector(a);
+		deltarote = bus.transform.InverseTransformVector(deltarote);
 	
 
-		drote +=a;
+		drote +=deltarote;
 
 			
 		// maxrote keeps, per axis, the signed value with the largest magnitude reached.
@@ -215,38 +215,38 @@ public class tricks : MonoBehaviour {
 	/// turns, the name is the degrees, "3060 DRILLER".
 	/// </summary>
 	string zTrix(int turns) {
-		string stri ="\n + ";
+		string plus ="\n + ";
 
 		// The first name in a combo gets no leading line break.
 		if(!didfirst) {
-			stri = string.Empty;
+			plus = string.Empty;
 		}
 
 		didfirst = true;
 
 		switch(turns) {
 		case 1:
-			return stri + "ROLL OVER";
+			return plus + "ROLL OVER";
 		case 2:
-			return stri + "BARREL ROLL";
+			return plus + "BARREL ROLL";
 		default:
 			switch((turns-1) / 2) {
 			case 1:
-				return stri + "VINTAGE ROLL";
+				return plus + "VINTAGE ROLL";
 			case 2:
-				return stri + "CLASSIC ROLL";
+				return plus + "CLASSIC ROLL";
 			case 3:
-				return stri + "MOM'S COOKIN";
+				return plus + "MOM'S COOKIN";
 			case 4:
-				return stri + "FUNKY CHICKEN";
+				return plus + "FUNKY CHICKEN";
 			case 5:
-				return stri + "THE GUBBY";
+				return plus + "THE GUBBY";
 			case 6:
-				return stri + "THE MAJDOON";
+				return plus + "THE MAJDOON";
 			case 7:
-				return stri + "SWIMMER";
+				return plus + "SWIMMER";
 			default:
-				return stri + (turns * 180) + " DRILLER";
+				return plus + (turns * 180) + " DRILLER";
 			}
 			break;
 		}
@@ -257,31 +257,31 @@ public class tricks : MonoBehaviour {
 	#region SPIN
 	
 	string yTrix(int turns) {
-		string stri ="\n + ";
+		string plus ="\n + ";
 		
 		if(!didfirst) {
-			stri = string.Empty;
+			plus = string.Empty;
 		}
 		
 		didfirst = true;
 		
 		switch(turns) {
 		case 1:
-			return stri + "TURN AROUND";
+			return plus + "TURN AROUND";
 		case 2:
-			return stri + "SPIN";
+			return plus + "SPIN";
 		default:
 			switch((turns-1) / 2) {
 			case 1:
-				return stri + "LAZY SUZAN";
+				return plus + "LAZY SUZAN";
 			case 2:
-				return stri + "CENTRIFUGE";
+				return plus + "CENTRIFUGE";
 			case 3:
-				return stri + "LIKE A RECORD";
+				return plus + "LIKE A RECORD";
 			case 4:
-				return stri + "HELI COPS";
+				return plus + "HELI COPS";
 			default:
-				return stri + (turns * 180) + " SPINALOOZA";
+				return plus + (turns * 180) + " SPINALOOZA";
 			}
 			break;
 		}
@@ -292,31 +292,31 @@ public class tricks : MonoBehaviour {
 	#region FLIP
 	
 	string xFTrix(int turns) {
-		string stri ="\n + ";
+		string plus ="\n + ";
 		
 		if(!didfirst) {
-			stri = string.Empty;
+			plus = string.Empty;
 		}
 		
 		didfirst = true;
 		
 		switch(turns) {
 		case 1:
-			return stri + "FRONT FLIP";
+			return plus + "FRONT FLIP";
 		case 2:
-			return stri + "KREMLIN KICK";
+			return plus + "KREMLIN KICK";
 		default:
 			switch((turns-1) / 2) {
 			case 1:
-				return stri + "HOOVER'S JUMP";
+				return plus + "HOOVER'S JUMP";
 			case 2:
-				return stri + "THANK YOU";
+				return plus + "THANK YOU";
 			case 3:
-				return stri + "OCTODANG";
+				return plus + "OCTODANG";
 			case 4:
-				return stri + "DOG TOWN SKIDOO";
+				return plus + "DOG TOWN SKIDOO";
 			default:
-				return stri + "FRONT ME " + (turns * 180);
+				return plus + "FRONT ME " + (turns * 180);
 			}
 			break;
 		}
@@ -327,31 +327,31 @@ public class tricks : MonoBehaviour {
 	#region BACK
 	
 	string xBTrix(int turns) {
-		string stri ="\n + ";
+		string plus ="\n + ";
 		
 		if(!didfirst) {
-			stri = string.Empty;
+			plus = string.Empty;
 		}
 		
 		didfirst = true;
 		
 		switch(turns) {
 		case 1:
-			return stri + "BACK FLIP";
+			return plus + "BACK FLIP";
 		case 2:
-			return stri + "KRANE KICK";
+			return plus + "KRANE KICK";
 		default:
 			switch((turns-1) / 2) {
 			case 1:
-				return stri + "DOUBLE BUSSER";
+				return plus + "DOUBLE BUSSER";
 			case 2:
-				return stri + "THE MURICA";
+				return plus + "THE MURICA";
 			case 3:
-				return stri + "THE DUMPY";
+				return plus + "THE DUMPY";
 			case 4:
-				return stri + "CURRY T FLIP";
+				return plus + "CURRY T FLIP";
 			default:
-				return stri + "BACK UP " + (turns * 180);
+				return plus + "BACK UP " + (turns * 180);
 			}
 			break;
 		}
@@ -367,52 +367,52 @@ public class tricks : MonoBehaviour {
 	/// </summary>
 	string specialz(ref int x, ref int y, ref int z) {
 
-		string stri = "\n + ";
+		string plus = "\n + ";
 		
 		if(!didfirst) {
-			stri = string.Empty;
+			plus = string.Empty;
 		}
 
 		if(((y == z && x == 0)) && z >= 1) {
 			monie.text = string.Format("${0:n0}", (combo * cash));
 
-			int gum = z;
+			int shamAmt = z;
 
-			if(gum > 6) {
-				gum = 6;
+			if(shamAmt > 6) {
+				shamAmt = 6;
 			}
-			cash += speedbonus * 150 * gum * gum;
+			cash += speedbonus * 150 * shamAmt * shamAmt;
 			didfirst = true;
 			// With more than 6 turns, the leftover spin and roll are named by yTrix and zTrix.
-			y -= gum;
-			z -= gum;
+			y -= shamAmt;
+			z -= shamAmt;
 
-			if(gum == 1) {
-				return stri + "HALF SHAM";
-			} else if(gum == 2) {
-				return stri + "PASTRAMI SHAM";
-			} else if(gum == 3) {
-				return stri + "SPAGHETTI SHAM";
-			} else if(gum == 4) {
-				return stri + "STROMBOLI SHAM";
-			} else if(gum == 5) {
-				return stri + "CONFETTI SHAM";
-			} else if(gum == 6) {
-				return stri + "SHAM JAM";
+			if(shamAmt == 1) {
+				return plus + "HALF SHAM";
+			} else if(shamAmt == 2) {
+				return plus + "PASTRAMI SHAM";
+			} else if(shamAmt == 3) {
+				return plus + "SPAGHETTI SHAM";
+			} else if(shamAmt == 4) {
+				return plus + "STROMBOLI SHAM";
+			} else if(shamAmt == 5) {
+				return plus + "CONFETTI SHAM";
+			} else if(shamAmt == 6) {
+				return plus + "SHAM JAM";
 			}
 		} else if((x == y && y == z) && x >= 1) {
 			monie.text = string.Format("${0:n0}", (combo * cash));
 			didfirst = true;
-			string tempw = string.Empty;
+			string multi = string.Empty;
 			if(x > 1) {
-				tempw = " x " + x;
+				multi = " x " + x;
 			}
 			cash += speedbonus * x * x * 250;
 			x -= y;
 			y -= z;
 			z -= z;
 
-			return stri + "ZONKERS" + tempw;
+			return plus + "ZONKERS" + multi;
 		}
 
 		return string.Empty;
