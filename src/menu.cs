@@ -1,13 +1,13 @@
 using UnityEngine;
 
 /// <summary>
-/// Title menu. choice1 is the screen: -1 intro drop, 0 main list, 2 multiplayer list. choice2 is
-/// the highlighted row.
+/// Title menu. screen: -1 intro drop, 0 main list, 2 multiplayer list. row is the highlighted
+/// row.
 /// </summary>
 public class menu : MonoBehaviour {
 
-	int choice1 = -1;
-	int choice2;
+	int screen = -1;
+	int row;
 	bool pressed;
 	bool udpressed;
 	/// <summary>
@@ -39,10 +39,10 @@ public class menu : MonoBehaviour {
 		// When ready, skip the intro drop and open straight on the main list.
 		if (ready)
 		{
-			choice1 = 0;
-			choice2 = pickedchoice;
-			choice2 %= options1.Length;
-			tm.text = options1 [choice2];
+			screen = 0;
+			row = pickedchoice;
+			row %= options1.Length;
+			tm.text = options1 [row];
 			Camera.main.transform.localPosition = campos;
 			// Freezes the bus high above the ground as a still backdrop behind the menu text.
 			omni.rigidbody.constraints =
@@ -68,38 +68,38 @@ public class menu : MonoBehaviour {
 			bussounds.main.PlaySound("horn"+Random.Range(1,3));
 			pressed = true;
 		}
-		if (choice1 == -1) {
+		if (screen == -1) {
 			// During the intro, the bus falling below y -15 acts like a press and opens the menu.
 			if (omni.transform.position.y < -15 && !ready) {
 				pressed = true;
 			}
 		} else {
 			if (Input.GetButtonDown ("Fire2") || Input.GetButtonDown("Fire1")) {
-				if (choice1 == 1)
+				if (screen == 1)
 				{
-					choice2 = choice1;
-					choice1 = 0;
+					row = screen;
+					screen = 0;
 					transform.GetChild(1).gameObject.SetActive(true);
 					transform.GetChild(2).gameObject.SetActive(false);
-					tm.text = options1 [choice2];
+					tm.text = options1 [row];
 					mrbus.SetActive(false);
 					ultra.SetActive(false);
 					sirbus.SetActive(false);
 				}
-				if (choice1 == 2)
+				if (screen == 2)
 				{
-					choice1 = 0;
-					choice2 = 2;
+					screen = 0;
+					row = 2;
 					transform.GetChild(1).gameObject.SetActive(true);
 					transform.GetChild(2).gameObject.SetActive(false);
-					tm.text = options1 [choice2];
+					tm.text = options1 [row];
 						
 				}
 			}
 		}
 		// A press confirms the current row on the current screen.
 		if (pressed) {
-			if (choice1 == -1) {
+			if (screen == -1) {
 				Camera.main.transform.localPosition = campos;
 				omni.rigidbody.constraints =
 					RigidbodyConstraints.FreezePosition | RigidbodyConstraints.FreezeRotationY |
@@ -110,92 +110,92 @@ public class menu : MonoBehaviour {
 				transform.GetChild(0).gameObject.SetActive(false);
 				transform.GetChild(1).gameObject.SetActive(true);
 				transform.GetChild(3).gameObject.SetActive(true);
-				choice1 = 0;
-			} else if (choice1 == 0) {
-				if (choice2 == 0) {
+				screen = 0;
+			} else if (screen == 0) {
+				if (row == 0) {
 					Application.LoadLevel ("BusSelect");
-					choice1 = 0;
-					choice2 = 0;
-				} else if (choice2 == 1) {
+					screen = 0;
+					row = 0;
+				} else if (row == 1) {
 					Application.LoadLevel("world_demo");
 				} else {
 					// Any other row opens the multiplayer list at its first entry.
 					transform.GetChild(1).gameObject.SetActive(false);
 					transform.GetChild(2).gameObject.SetActive(true);
-					choice2 = 0;
-					choice1 = 2;
-					tm2.text = options2[choice2];
-					tm2desc.text = options2desc[choice2];
+					row = 0;
+					screen = 2;
+					tm2.text = options2[row];
+					tm2desc.text = options2desc[row];
 				}
 				// The picked row, remembered for a later return to the menu; the multiplayer row has
 				// already moved on to screen 2.
-				pickedchoice = choice1 == 2 ? 2 : choice2;
-			} else if (choice1== 2) {
-				pickedmission = choice2;
+				pickedchoice = screen == 2 ? 2 : row;
+			} else if (screen== 2) {
+				pickedmission = row;
 				// Even rows use the same bus and odd rows different buses. Row/2 is GameType, so
 				// row 3 is different buses with GameType 1.
-				if (choice2 == 0) {
+				if (row == 0) {
 					multimenu.SingleBus = true;
 					multimenu.GameType = 0;
 					Application.LoadLevel("multiplayermenu");
-					choice1 = 0;
-					choice2 = 0;
+					screen = 0;
+					row = 0;
 					}
-				if (choice2 == 1) {
+				if (row == 1) {
 					multimenu.SingleBus = false;
 					multimenu.GameType = 0;
 					Application.LoadLevel("multiplayermenu");
-					choice1 = 0;
-					choice2 = 0;				
+					screen = 0;
+					row = 0;				
 				}
-				if (choice2 == 2) {
+				if (row == 2) {
 					multimenu.SingleBus = true;
 					multimenu.GameType = 1;
 					Application.LoadLevel("multiplayermenu");
-					choice1 = 0;
-					choice2 = 0;				
+					screen = 0;
+					row = 0;				
 				}
-				if (choice2 == 3) {
+				if (row == 3) {
 					multimenu.SingleBus = false;
 					multimenu.GameType = 1;
 					Application.LoadLevel("multiplayermenu");
-					choice1 = 0;
-					choice2 = 0;				
+					screen = 0;
+					row = 0;				
 				}
 			}
 		}
 		// Negative vertical or Up moves to the next row. udpressed allows only one step per push.
-		if (choice1 != -1 && (Input.GetAxis ("Vertical") < -0.5 || Input.GetKeyDown (KeyCode.UpArrow))) {
+		if (screen != -1 && (Input.GetAxis ("Vertical") < -0.5 || Input.GetKeyDown (KeyCode.UpArrow))) {
 			if (!udpressed) {
 				bussounds.main.PlaySound("horn"+Random.Range(1,3));
-				choice2++;
-				if (choice1 == 0) {
-					choice2 %= options1.Length;
-					tm.text = options1 [choice2];
+				row++;
+				if (screen == 0) {
+					row %= options1.Length;
+					tm.text = options1 [row];
 				}
-				if (choice1 == 2) {
-					choice2 %= options2.Length;
-					tm2.text = options2[choice2];
-					tm2desc.text = options2desc[choice2];
+				if (screen == 2) {
+					row %= options2.Length;
+					tm2.text = options2[row];
+					tm2desc.text = options2desc[row];
 				}
 			}
 			udpressed = true;
-		} else if (choice1 != -1 && (Input.GetAxis ("Vertical") > 0.5 || Input.GetKey (KeyCode.DownArrow))) {
+		} else if (screen != -1 && (Input.GetAxis ("Vertical") > 0.5 || Input.GetKey (KeyCode.DownArrow))) {
 			if (!udpressed) {
 				bussounds.main.PlaySound("horn"+Random.Range(1,3));
-				choice2--;
-				if (choice1 == 0) {
+				row--;
+				if (screen == 0) {
 					// Add the length before the modulo so the index wraps without going negative:
 					// 0 becomes -1, then 1.
-					choice2 += options1.Length;
-					choice2 %= options1.Length;
-					tm.text = options1 [choice2];
+					row += options1.Length;
+					row %= options1.Length;
+					tm.text = options1 [row];
 				}
-				if (choice1 == 2) {
-					choice2 += options2.Length;
-					choice2 %= options2.Length;
-					tm2.text = options2[choice2];
-					tm2desc.text = options2desc[choice2];
+				if (screen == 2) {
+					row += options2.Length;
+					row %= options2.Length;
+					tm2.text = options2[row];
+					tm2desc.text = options2desc[row];
 				}
 			}
 			udpressed = true;

@@ -27,19 +27,19 @@ public class multiselector : MonoBehaviour
     bool choseBus; 
 	void Update ()
     {
-        float vertInput = 0.0f;
-        float horizInput = 0.0f;
+        float vert;
+        float horiz;
         if(controlN < 2)
-            vertInput = Input.GetAxis(this.vertInput);
+            vert = Input.GetAxis(vertInput);
          else
         {
-            vertInput = GamePad.GetState(pIn).ThumbSticks.Left.Y;
+            vert = GamePad.GetState(pIn).ThumbSticks.Left.Y;
         }
         if (controlN < 2)
-            horizInput = Input.GetAxis(this.horizInput);
+            horiz = Input.GetAxis(horizInput);
         else
         {
-            horizInput = GamePad.GetState(pIn).ThumbSticks.Left.X;
+            horiz = GamePad.GetState(pIn).ThumbSticks.Left.X;
         }
 
         bool anyb = SelInput();
@@ -65,41 +65,41 @@ public class multiselector : MonoBehaviour
         }
         if(!selected)
         {
-            float ah = horizInput;
+            float move = horiz;
             if (controlN == 0)
             {
                 if (Input.GetKey(KeyCode.LeftArrow))
                 {
-                    ah = -1; 
+                    move = -1; 
                 }
                 else if (Input.GetKey(KeyCode.RightArrow))
                 {
-                    ah = 1;
+                    move = 1;
                 }
-                else ah = 0;
+                else move = 0;
             }
             if (controlN == 1)
             {
                 if (Input.GetKey(KeyCode.A))
                 {
-                    ah = -1;
+                    move = -1;
                 }
                 else if (Input.GetKey(KeyCode.D))
                 {
-                    ah = 1;
+                    move = 1;
                 }
-                else ah = 0;
+                else move = 0;
             }
             
             if (multimenu.SingleBus)
             {
-                SingleBusChange(ah); 
+                SingleBusChange(move); 
 
             }
             else
             {
 
-            if(ah > 0.1)
+            if(move > 0.1)
             {
                 if(!rpressed)
                 {
@@ -119,7 +119,7 @@ public class multiselector : MonoBehaviour
                 rpressed = false; 
             }
 
-            if(ah < -0.1)
+            if(move < -0.1)
             {
                 if(!lpressed)
                 {
