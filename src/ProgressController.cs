@@ -79,11 +79,11 @@ public class ProgressController : MonoBehaviour
 
     public static void LoadFile()
     {
-        Stream oF;
+        Stream stream;
         try
         {
             // The path is relative, so the file lands in the process's working directory.
-            oF = File.OpenRead("omni.save");
+            stream = File.OpenRead("omni.save");
         }
         catch (FileNotFoundException n)
         {
@@ -93,47 +93,47 @@ public class ProgressController : MonoBehaviour
             return;
         }
 
-        BinaryReader b = new BinaryReader(oF);
+        BinaryReader reader = new BinaryReader(stream);
         try
         {
             for (int i = 0; i < World1Levels.Length; i++)
             {
                     // ReadBytes returns fewer than 4 bytes at the end of the stream instead of
                     // throwing, hence the explicit length check.
-                    byte[] _state = b.ReadBytes(4);
-                    if (_state.Length < 4)
+                    byte[] bytes = reader.ReadBytes(4);
+                    if (bytes.Length < 4)
                         throw new EndOfStreamException();
-                    int _istate = BtoI(_state);
+                    int state = BtoI(bytes);
                     // A value outside locked..completesecret discards the whole file and
                     // overwrites it with the current arrays, which may already be partly filled
                     // from this read.
-                    if (_istate < 0 || _istate >= (int)LevelState.count)
+                    if (state < 0 || state >= (int)LevelState.count)
                     {
                         Debug.LogError("Incompatable values!");
-                        b.Close();
+                        reader.Close();
                         SaveFile();
                         return;
                     }
 
-                    World1Levels[i] = (LevelState)_istate;
+                    World1Levels[i] = (LevelState)state;
 
             }
             for (int i = 0; i < World2Levels.Length; i++)
             {
-                    byte[] _state = b.ReadBytes(4);
-                    if (_state.Length < 4)
+                    byte[] bytes = reader.ReadBytes(4);
+                    if (bytes.Length < 4)
                         throw new EndOfStreamException();
-                    int _istate = BtoI(_state);
-                    if (_istate < 0 || _istate >= (int)LevelState.count)
+                    int state = BtoI(bytes);
+                    if (state < 0 || state >= (int)LevelState.count)
                     {
                         Debug.LogError("Incompatable values!");
-                        b.Close();
+                        reader.Close();
                         SaveFile();
                         return;
                     }
 
 
-                    World2Levels[i] = (LevelState)_istate;
+                    World2Levels[i] = (LevelState)state;
 
             }
 
@@ -141,13 +141,13 @@ public class ProgressController : MonoBehaviour
         catch (EndOfStreamException e)
         {
             Debug.LogError("EOS error!");
-            b.Close();
+            reader.Close();
             // A short file is also treated as corrupt and replaced by a fresh save.
             SaveFile();
             return;
 
         }
-        b.Close();
+        reader.Close();
         Debug.Log("Read Successful!");
         CountLevels();
     }
@@ -156,21 +156,21 @@ public class ProgressController : MonoBehaviour
     {
         // FileMode.Create truncates any existing file, so the file always holds exactly 21
         // entries, 84 bytes, for arrays of 10 and 11.
-        BinaryWriter b = new BinaryWriter(File.Open("omni.save", FileMode.Create));
+        BinaryWriter writer = new BinaryWriter(File.Open("omni.save", FileMode.Create));
 
         for (int i = 0; i < World1Levels.Length; i++)
         {
-            byte[] _state = ItoB((int)World1Levels[i]);
-            b.Write(_state);
+            byte[] bytes = ItoB((int)World1Levels[i]);
+            writer.Write(bytes);
         }
 
         for (int i = 0; i < World2Levels.Length; i++)
         {
-            byte[] _state = ItoB((int)World2Levels[i]);
-            b.Write(_state);
+            byte[] bytes = ItoB((int)World2Levels[i]);
+            writer.Write(bytes);
         }
 
-        b.Close();
+        writer.Close();
         CountLevels();
     }
 

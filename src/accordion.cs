@@ -13,18 +13,18 @@ public class accordion : MonoBehaviour {
     }
 
     void FixedUpdate() {
-        float v = Vector3.Angle((ahead.forward).normalized, behind.forward.normalized);
+        float bend = Vector3.Angle((ahead.forward).normalized, behind.forward.normalized);
         // The angle against the behind part's right axis tells which side the turn is, and flips
         // the sign.
-        float v1 = Vector3.Angle((ahead.forward).normalized, behind.right.normalized);
-        v = n * -v/6f;
-        if (v1 > 90) {
-            v *= -1;
+        float side = Vector3.Angle((ahead.forward).normalized, behind.right.normalized);
+        bend = n * -bend/6f;
+        if (side > 90) {
+            bend *= -1;
         }
         // This comparison is always true because NaN never equals anything, so the rotation is
         // always applied.
-        if (v != float.NaN) {
-            this.transform.localRotation = Quaternion.Euler(this.transform.localRotation.eulerAngles.x, v, this.transform.localRotation.eulerAngles.z);
+        if (bend != float.NaN) {
+            this.transform.localRotation = Quaternion.Euler(this.transform.localRotation.eulerAngles.x, bend, this.transform.localRotation.eulerAngles.z);
         }
     }
 }

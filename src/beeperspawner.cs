@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class beeperspawner : MonoBehaviour {
 	float t = 0;
-	float tb = 3;
+	float gap = 3;
 	public int tspawn = 3;
 	
 	public static bool Spawn;
@@ -36,32 +36,32 @@ public class beeperspawner : MonoBehaviour {
 		}
 		
 		t += Time.deltaTime;
-		if(t > tb)
+		if(t > gap)
 		{
 			// Each spawn shortens the gap by 0.25 s, from 3 down to tspawn.
-			tb -= 0.25f;
-			if(tb < tspawn)
+			gap -= 0.25f;
+			if(gap < tspawn)
 			{
-				tb = tspawn;
+				gap = tspawn;
 			}
 			int r = Random.Range(0,4);
-			GameObject spwn = spawncar;
+			GameObject prefab = spawncar;
 			if(r == 1)
 			{
-				spwn = spawncar2;
+				prefab = spawncar2;
 			}
 			
 			if(r == 2)
 			{
-				spwn = spawncar3;
+				prefab = spawncar3;
 			}
 			
 			if(r == 3)
 			{
-				spwn = spawncar4;
+				prefab = spawncar4;
 			}
 			
-			GameObject g = (GameObject) Instantiate(spwn, 
+			GameObject g = (GameObject) Instantiate(prefab, 
 				transform.position, transform.rotation);
 			
 			g.SetActive(true);

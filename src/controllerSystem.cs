@@ -120,9 +120,9 @@ public class controllerSystem : MonoBehaviour
     /// <summary>
     /// Maps a control code to axis names or pad index; codes 2 to 5 become pads 0 to 3.
     /// </summary>
-    void GetInputConfig(int playern)
+    void GetInputConfig(int config)
     {
-        switch(playern)
+        switch(config)
         {
             case 0:
             keyH = "HorizontalK1";

@@ -63,15 +63,15 @@ public class destroy : MonoBehaviour {
 			} 
 
 			if(other.name.Contains("Mail")) {
-				GameObject goo = Instantiate(EffectCollection.MailExplosion,other.transform.position,Quaternion.identity) as GameObject;
-				goo.SetActive(true);
-				Destroy(goo,5);
+				GameObject effect = Instantiate(EffectCollection.MailExplosion,other.transform.position,Quaternion.identity) as GameObject;
+				effect.SetActive(true);
+				Destroy(effect,5);
 			}
 
 			if(other.name.Contains("dumpster")) {
-				GameObject goo = Instantiate(EffectCollection.DumpExplosion,other.transform.position,Quaternion.identity) as GameObject;
-				goo.SetActive(true);
-				Destroy(goo,5);
+				GameObject effect = Instantiate(EffectCollection.DumpExplosion,other.transform.position,Quaternion.identity) as GameObject;
+				effect.SetActive(true);
+				Destroy(effect,5);
 			}
 
 			if(other.tag =="metal") {
@@ -100,11 +100,11 @@ public class destroy : MonoBehaviour {
 		}
 	}
 
-	void Rumble(float fl) {
+	void Rumble(float amount) {
 		if(md != null) {
-			md.Rumble(fl);
+			md.Rumble(amount);
 		} else {
-			d.Rumble(fl);
+			d.Rumble(amount);
 		}
 	}
 }

@@ -9,8 +9,8 @@ public class fare : MonoBehaviour {
 	public static fare main;
 	public int Amount;
 	public bool NoFare;
-	int dlta = 2;
-	int damt;
+	int step = 2;
+	int shown;
 
 	public int speed = 1;
 
@@ -20,7 +20,7 @@ public class fare : MonoBehaviour {
 	void Start () {
 		// main is whichever instance started last.
 		main = this;
-		damt = 0;
+		shown = 0;
 		tm = GetComponent<TextMesh>();
 	}
 	
@@ -28,16 +28,16 @@ public class fare : MonoBehaviour {
 	void Update () {
 	
 		if(!NoFare) {
-			tm.text = string.Format("${0:n0}", damt);
+			tm.text = string.Format("${0:n0}", shown);
 
-			// The shown value climbs by dlta/2 while dlta grows by speed each frame, then snaps to
+			// The shown value climbs by step/2 while step grows by speed each frame, then snaps to
 			// Amount. With speed 1 the steps go 1, 1, 2, 2, 3.
-			if(damt + dlta < Amount) {
-				damt+= dlta / 2;
-				dlta += speed;
+			if(shown + step < Amount) {
+				shown+= step / 2;
+				step += speed;
 			} else {
-				damt = Amount;
-				dlta = 2;
+				shown = Amount;
+				step = 2;
 			}
 		}
 	}
@@ -68,8 +68,8 @@ public class fare : MonoBehaviour {
 	/// </summary>
 	public static void AddFairMultiTest(int dollarz,Collider other) {
 		if(other.attachedRigidbody.GetComponent<mdrive1>() != null) {
-			int ply = other.attachedRigidbody.GetComponent<mdrive1>().cSystem.PNumber;
-			trickRound.main.mtricks[ply-1].f.AddFair(dollarz);
+			int player = other.attachedRigidbody.GetComponent<mdrive1>().cSystem.PNumber;
+			trickRound.main.mtricks[player-1].f.AddFair(dollarz);
 		} else {
 			main.AddFair (dollarz);
 		}

@@ -56,12 +56,12 @@ public class floor : MonoBehaviour {
 
 	void CheckFloor() {
 
-		int ctr = 0;
+		int walls = 0;
 		GameObject fObj = null;
 
 		foreach(Transform child in transform ) {
 			if(child.gameObject.name[0] == 'w') {
-				ctr++;
+				walls++;
 			}
 			if(child.gameObject.name[0] == 'f') {
 				fObj = child.gameObject;
@@ -70,8 +70,8 @@ public class floor : MonoBehaviour {
 
 		// With FallAt 1, exactly one 'w' child and a floor must remain; otherwise at most FallAt 'w'
 		// children and a floor must remain.
-		if((FallAt != 1f && (ctr <= FallAt && fObj != null)) ||
-		   (FallAt == 1 && ctr == 1 && fObj != null))
+		if((FallAt != 1f && (walls <= FallAt && fObj != null)) ||
+		   (FallAt == 1 && walls == 1 && fObj != null))
 		     {
 			fObj.SendMessage("BeginFalling");
 
@@ -82,7 +82,7 @@ public class floor : MonoBehaviour {
 				}
 			}
 
-		} else if(ctr <= FallAt && fObj == null) {
+		} else if(walls <= FallAt && fObj == null) {
 			foreach(Transform child in transform ) {
 				if(child.gameObject.name[0] == 'c' || child.gameObject.name[0] == 'w') {
 					Destroy(child.gameObject);

@@ -38,18 +38,18 @@ public class missionclock : MonoBehaviour {
 			}
 		} else if (begin) {
 			curTime=Time.time;
-			float diif = curTime - origtime;
-			if (f_time < diif) {
+			float elapsed = curTime - origtime;
+			if (f_time < elapsed) {
 				tm.text = "0:00.00";
 				timeout=true;
 				return;
 			}
 			else {	
 				// For example, 1:30 with 12.34 s gone leaves 77.66 s, so it shows 1:17.66.
-				int f_min = (int) ((f_time-diif)/60);
-				int f_sec = (int) ((f_time-diif)%60);
+				int f_min = (int) ((f_time-elapsed)/60);
+				int f_sec = (int) ((f_time-elapsed)%60);
 				// Hundredths of the time left: 12.34 s gone of 90 gives 66.
-				int f_msec = (int) ((f_time-diif)*100)%100;
+				int f_msec = (int) ((f_time-elapsed)*100)%100;
 				tm.text = f_min + ":" + f_sec.ToString("D2") + "." + f_msec.ToString("D2");
 			}
 		}

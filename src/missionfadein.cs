@@ -15,7 +15,7 @@ public class missionfadein : MonoBehaviour {
 		
 		int xdir = 0;
 		int ydir = 1;
-		int ct = 0;
+		int placed = 0;
 		
 		// Lays blocks in a square spiral outward from the origin, each run growing every two
 		// turns.
@@ -27,7 +27,7 @@ public class missionfadein : MonoBehaviour {
 				GameObject go = Instantiate(fBlock, new Vector2(x, y), Quaternion.identity) as GameObject;
 				go.transform.parent = transform;
 				// Reverses sibling order so the last-placed, outermost blocks come first.
-				go.transform.SetSiblingIndex(transform.childCount-1-(ct++));
+				go.transform.SetSiblingIndex(transform.childCount-1-(placed++));
 				
 				x += xdir;
 				y += ydir;

@@ -51,13 +51,13 @@ public class mph2 : MonoBehaviour
         // consistent.
         if (vq.Count > 40)
         {
-            float us = (float)vq.Dequeue();
-            avetotun -= us;
-            if (us > 115.0f)
+            float oldest = (float)vq.Dequeue();
+            avetotun -= oldest;
+            if (oldest > 115.0f)
             {
-                us = 115.0f;
+                oldest = 115.0f;
             }
-            avetot -= us;
+            avetot -= oldest;
         }
         if (mag > 115.0f)
         {

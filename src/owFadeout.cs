@@ -35,7 +35,7 @@ public class owFadeout : MonoBehaviour {
         enabled = false;
 	}
 
-    private int s=0;
+    private int placed=0;
 
 	// Update is called once per frame
 	void Update () {
@@ -59,7 +59,7 @@ public class owFadeout : MonoBehaviour {
                 newBlock.transform.parent = transform;
                 // Each new block is moved earlier among the siblings, so later blocks sort below
                 // earlier ones.
-                newBlock.transform.SetSiblingIndex(this.transform.childCount-1-(s++));
+                newBlock.transform.SetSiblingIndex(this.transform.childCount-1-(placed++));
                 if (x == 0 && y == 0)
                 {
                     // Reaching the origin stops the spiral and starts the scene load.

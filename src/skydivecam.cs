@@ -7,12 +7,12 @@ using UnityEngine;
 public class skydivecam : MonoBehaviour {
     float t;
     public Transform plane, bus;
-    Vector3 v;
+    Vector3 offset;
     public float timeuntil=3;
     void Start() {
         // The starting offset is 30 up, 75 right and 100 forward of the bus.
-        v = Vector3.up * 30f + Vector3.right * 75f + Vector3.forward * 100f;
-        Camera.main.transform.position = bus.position + v;
+        offset = Vector3.up * 30f + Vector3.right * 75f + Vector3.forward * 100f;
+        Camera.main.transform.position = bus.position + offset;
         Camera.main.transform.LookAt(plane);
     }
 
@@ -21,8 +21,8 @@ public class skydivecam : MonoBehaviour {
         plane.Translate(Time.deltaTime * Vector3.left * 50);
         // Dividing by (1 + dt/2) each frame shrinks the offset smoothly toward the bus at any
         // frame rate.
-        v /= 1 + Time.deltaTime / 2;
-        Camera.main.transform.position = bus.position + v;
+        offset /= 1 + Time.deltaTime / 2;
+        Camera.main.transform.position = bus.position + offset;
         Camera.main.transform.LookAt(bus);
         // On expiry the follow camera and the bus's driving are enabled before this object is
         // destroyed.

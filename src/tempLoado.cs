@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class tempLoado : MonoBehaviour {
 
-    private int mint = 0;
+    private int frames = 0;
 
 	// Use this for initialization
 	void Start () {
@@ -11,10 +11,10 @@ public class tempLoado : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        mint++;
+        frames++;
 
-        // mint goes up first, so the load is requested on the first nine frames.
-        if (mint < 10)
+        // frames goes up first, so the load is requested on the first nine frames.
+        if (frames < 10)
             Application.LoadLevel("climb_the_building");
 	}
 }

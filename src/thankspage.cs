@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class thankspage : MonoBehaviour {
 
-    float f = 4;
+    float wait = 4;
 
 	// Use this for initialization
 	void Start () {
@@ -14,8 +14,8 @@ public class thankspage : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        if (f > 0)
-            f -= Time.deltaTime;
+        if (wait > 0)
+            wait -= Time.deltaTime;
         else
         {
             if (Input.GetButton("Jump"))
